@@ -1,0 +1,104 @@
+using System;
+using Windows.UI;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Media.Animation;
+
+namespace Veltatec.Business
+{
+    /// <summary>
+    /// Keeps a brush together with separate ARGB bytes, so colours can be serialised and compared.
+    /// </summary>
+    public class ColorInfo
+    {
+        private Windows.UI.Xaml.Media.SolidColorBrush _brush;
+
+        public ColorInfo(string name = "")
+        {
+            // A, R, G and B are still zero at this point, so the brush starts as transparent
+            // black.
+            _brush = new Windows.UI.Xaml.Media.SolidColorBrush(Color.FromArgb(A, R, G, B));
+            Name = name;
+        }
+
+        public ColorInfo(Color color, string name = "") : this(new Windows.UI.Xaml.Media.SolidColorBrush(color), name) { }
+
+        public ColorInfo(Windows.UI.Xaml.Media.SolidColorBrush brush, string name = "")
+        {
+            Set(brush);
+            Name = name;
+        }
+
+        public string Name { get; set; }
+        public byte A { get; set; }
+        public byte R { get; set; }
+        public byte G { get; set; }
+        public byte B { get; set; }
+
+        public void Set(Windows.UI.Xaml.Media.SolidColorBrush brush)
+        {
+            A = brush.Color.A;
+            R = brush.Color.R;
+            G = brush.Color.G;
+            B = brush.Color.B;
+            _brush = brush;
+        }
+
+        public static implicit operator Windows.UI.Xaml.Media.SolidColorBrush(ColorInfo info)
+        {
+            // A null ColorInfo gives a null brush.
+            return info != null ? info._brush : null;
+        }
+
+        public static implicit operator ColorInfo(Windows.UI.Xaml.Media.Brush brush)
+        {
+            var b = brush as Windows.UI.Xaml.Media.SolidColorBrush;
+            // Brushes that are not solid colours turn into null.
+            return b != null ? new ColorInfo(b) : null;
+        }
+
+        public static implicit operator Color(ColorInfo info)
+        {
+            // A null ColorInfo gives the default Color, all bytes zero.
+            return info != null ? info._brush.Color : new Color();
+        }
+
+        public static implicit operator ColorInfo(Color color)
+        {
+            return new ColorInfo(color);
+        }
+
+        /// <summary>
+        /// A named colour is compared by name, ignoring case; an unnamed one by its ARGB bytes.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            var that = obj as ColorInfo;
+            if (that != null)
+            {
+                if (String.IsNullOrEmpty(Name))
+                {
+                    return A == that.A && R == that.R && G == that.G && B == that.B;
+                }
+                else
+                {
+                    return Name.Equals(that.Name, StringComparison.OrdinalIgnoreCase);
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Includes the bytes even for named colours, so two equal names with different colours
+        /// hash differently.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return $"{A}.{R}.{G}.{B}{(String.IsNullOrEmpty(Name) ? "" : $" ({Name})")}".GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return String.IsNullOrEmpty(Name) ? $"A{A}.R{R}.G{G}.B{B}" : Name;
+        }
+    }
+}

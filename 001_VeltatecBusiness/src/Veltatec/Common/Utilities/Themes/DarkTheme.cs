@@ -1,0 +1,33 @@
+using Windows.UI;
+using Windows.UI.Xaml;
+
+namespace Veltatec.Common.Utilities.Themes
+{
+    public class DarkTheme : Theme
+    {
+        /// <summary>
+        /// Sets only the base colours. Highlight and HighlightText stay unset unless the two-colour
+        /// constructor is used.
+        /// </summary>
+        public DarkTheme() : base()
+        {
+            this["Text"] = (Business.ColorInfo)Color.FromArgb(255, 250, 250, 250);
+            this["AltText"] = (Business.ColorInfo)Color.FromArgb(255, 200, 200, 200);
+            this["Back"] = (Business.ColorInfo)Color.FromArgb(255, 20, 20, 20);
+            this["AltBack"] = (Business.ColorInfo)Color.FromArgb(255, 60, 60, 60);
+            this["SpecialBack"] = (Business.ColorInfo)Color.FromArgb(255, 0, 0, 0);
+            ElementTheme = ElementTheme.Dark;
+            ApplicationTheme = ApplicationTheme.Dark;
+        }
+
+        /// <summary>
+        /// Chains to this() first, so the dark base colours and dark theme values are in place
+        /// before the highlight pair is added.
+        /// </summary>
+        public DarkTheme(Color highlight, Color highlightText) : this()
+        {
+            this["Highlight"] = (Business.ColorInfo)highlight;
+            this["HighlightText"] = (Business.ColorInfo)highlightText;
+        }
+    }
+}
