@@ -50,7 +50,7 @@ namespace Veltatec.Business
                             {
                                 var responseStr = result.Content.ReadAsStringAsync().Result;
                                 var response = JsonConvert.DeserializeObject<TResponse>(responseStr);
-                                if (response != null && response.Code == MessageCodes.UNKNOWN_DEVICE)
+                                if (response != null && response.Code == MessageCodes.UnknownDevice)
                                 {
                                     // On an unknown-device reply the device is registered and the
                                     // call retried once; passing false prevents endless retries.
@@ -72,7 +72,7 @@ namespace Veltatec.Business
                     return new TResponse
                     {
                         HasErrors = true,
-                        Code = MessageCodes.NO_CONNECTION,
+                        Code = MessageCodes.NetworkNotAvailable,
                     };
             }
             catch (Exception e)

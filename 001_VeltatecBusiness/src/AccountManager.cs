@@ -40,7 +40,7 @@ namespace Veltatec.Business
                             if (int.TryParse(uri.Query.Substring(uri.Query.LastIndexOf("Error", StringComparison.OrdinalIgnoreCase) + "Error".Length + 1), out error))
                                 page.OnCompleted(new OperationStatus(true, (MessageCodes)error, true));
                             else
-                                page.OnCompleted(new OperationStatus(true, MessageCodes.UnexpectedError, true));
+                                page.OnCompleted(new OperationStatus(true, MessageCodes.UnknownError, true));
                         }
                         else if (uri.Query.Contains("Token"))
                         {
@@ -54,7 +54,7 @@ namespace Veltatec.Business
                                 page.OnCompleted(status);
                         }
                         else
-                            page.OnCompleted(new OperationStatus(true, MessageCodes.UnexpectedError, true));
+                            page.OnCompleted(new OperationStatus(true, MessageCodes.UnknownError, true));
                     }
                 };
 
@@ -96,7 +96,7 @@ namespace Veltatec.Business
             }
 
             // A null response, e.g. no connection, becomes a generic error status.
-            return new OperationStatus(true, MessageCodes.UnexpectedError, true);
+            return new OperationStatus(true, MessageCodes.UnknownError, true);
         }
 
         public static OperationStatus GetAllAccounts()
@@ -117,7 +117,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.UnexpectedError, true);
+            return new OperationStatus(true, MessageCodes.UnknownError, true);
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.UnexpectedError, true);
+            return new OperationStatus(true, MessageCodes.UnknownError, true);
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.UnexpectedError, true);
+            return new OperationStatus(true, MessageCodes.UnknownError, true);
         }
     }
 }

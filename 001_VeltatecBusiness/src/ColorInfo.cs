@@ -1,7 +1,6 @@
 using System;
 using Windows.UI;
 using Windows.UI.Xaml;
-using Windows.UI.Xaml.Media.Animation;
 
 namespace Veltatec.Business
 {

@@ -1,4 +1,3 @@
-using Windows.System;
 using Veltatec.Business;
 using System.Runtime.CompilerServices;
 using Windows.UI.Notifications;

@@ -8,8 +8,17 @@ namespace Veltatec.Business
 {
     public static class LogHelper
     {
-        public static async void Error(Exception e)
+        /// <summary>
+        /// Records the exception in the local log; a failure while recording is dropped, since
+        /// recording it would call Error again.
+        /// </summary>
+        public static void Error(Exception e)
         {
+            try
+            {
+                LogToFile(e);
+            }
+            catch { }
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace Veltatec.Business
         public OperationStatus(bool hasErrors, string message, bool isValid = true)
         {
             HasErrors = hasErrors;
-            Code = MessageCodes.CUSTOM;
+            Code = MessageCodes.None;
             IsValid = isValid;
             Message = message;
         }
@@ -43,8 +43,8 @@ namespace Veltatec.Business
             else
             {
                 HasErrors = true;
-                Code = MessageCodes.FAILED;
-                Message = ResourceHelper.Messages.GetString(((int)MessageCodes.FAILED).ToString());
+                Code = MessageCodes.UnknownError;
+                Message = ResourceHelper.Messages.GetString(((int)MessageCodes.UnknownError).ToString());
             }
         }
 

@@ -47,7 +47,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.ERR_NETWORK);
+            return new OperationStatus(true, MessageCodes.NetworkNotAvailable);
 
         }
 
@@ -77,7 +77,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.ERR_NETWORK);
+            return new OperationStatus(true, MessageCodes.NetworkNotAvailable);
 
         }
 
@@ -105,7 +105,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.ERR_NETWORK);
+            return new OperationStatus(true, MessageCodes.NetworkNotAvailable);
 
         }
 
@@ -145,7 +145,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.ERR_NETWORK);
+            return new OperationStatus(true, MessageCodes.NetworkNotAvailable);
 
         }
 

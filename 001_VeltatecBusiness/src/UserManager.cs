@@ -17,7 +17,7 @@ namespace Veltatec.Business
 {
     /// <summary>
     /// Each call posts a request and, on success, copies the user, subscription, accounts and
-    /// account types into settings before saving. A null response maps to ERR_NETWORK.
+    /// account types into settings before saving. A null response maps to NetworkNotAvailable.
     /// </summary>
     public static class UserManager
     {
@@ -58,7 +58,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
             
-            return new OperationStatus(true, MessageCodes.ERR_NETWORK);
+            return new OperationStatus(true, MessageCodes.NetworkNotAvailable);
 
         }
 
@@ -94,7 +94,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.ERR_NETWORK);
+            return new OperationStatus(true, MessageCodes.NetworkNotAvailable);
 
         }
 
@@ -122,7 +122,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.ERR_NETWORK);
+            return new OperationStatus(true, MessageCodes.NetworkNotAvailable);
 
         }
 
@@ -155,7 +155,7 @@ namespace Veltatec.Business
                 return new OperationStatus(response);
             }
 
-            return new OperationStatus(true, MessageCodes.ERR_NETWORK);
+            return new OperationStatus(true, MessageCodes.NetworkNotAvailable);
 
         }
 

@@ -87,7 +87,7 @@ namespace Veltatec
             {
                 // Without a network the page backs out right after the message and never starts
                 // the connection.
-                await new OperationStatus(true, MessageCodes.NetConnectionFailed, true).ShowMessageAsync(true);
+                await new OperationStatus(true, MessageCodes.NetworkNotAvailable, true).ShowMessageAsync(true);
                 this.NavigationHelper.GoBack();
 
                 return;

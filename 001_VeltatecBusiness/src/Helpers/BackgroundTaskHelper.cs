@@ -12,7 +12,7 @@ namespace Veltatec.Business.Helpers
         /// Reuses an existing registration with the same name instead of registering a duplicate;
         /// returns null if access is denied or registration throws.
         /// </summary>
-        public static async Task<BackgroundTaskRegistration> Register(string taskEntryPoint, string name, IBackgroundTrigger trigger, IBackgroundCondition condition)
+        public static async Task<BackgroundTaskRegistration> Register(string taskEntryPoint, string name, IBackgroundTrigger trigger, IBackgroundCondition condition = null)
         {
             try
             {

@@ -58,7 +58,7 @@ namespace Veltatec.Business.Tasks
                             string title = ResourceHelper.Messages.GetString(isScheduled ? SEND_SCHEDULE_STATUS_TITLE : SEND_STATUS_TITLE);
                             int total = push.Story.Accounts.Count;
                             // Both SendStory and Success count as delivered.
-                            int success = push.Story.Accounts.Count(a => a.Status == MessageCodes.SendStory || a.Status == MessageCodes.Success);
+                            int success = push.Story.Accounts.Count(a => a.Status == MessageCodes.Story_Success || a.Status == MessageCodes.Success);
                             // No success gives the error text, all gives success with the total,
                             // and otherwise partial, e.g. "3 of 5".
                             string content = success == 0 ? ResourceHelper.Messages.GetString(SEND_STATUS_ERROR) : (success == total ? String.Format(ResourceHelper.Messages.GetString(SEND_STATUS_SUCCESS), total) : String.Format(ResourceHelper.Messages.GetString(SEND_STATUS_PARTIAL), success, total));

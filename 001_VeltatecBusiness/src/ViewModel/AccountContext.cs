@@ -1,3 +1,4 @@
+using System.Linq;
 using Veltatec.Common.Model;
 
 namespace Veltatec.Business.ViewModel
@@ -15,5 +16,16 @@ namespace Veltatec.Business.ViewModel
         #region PROPERTIES
         public AccountModel Account { get; set; }
         #endregion
+
+        /// <summary>
+        /// Reloads the account from the stored accounts by its id and tells the bindings.
+        /// </summary>
+        public override void Refresh()
+        {
+            var account = SettingsManager.User.Accounts.FirstOrDefault(a => a.Data.Id == Account.Data.Id);
+            if (account != null)
+                Account = new AccountModel(account.Data);
+            FirePropertyChanged(nameof(Account));
+        }
     }
 }

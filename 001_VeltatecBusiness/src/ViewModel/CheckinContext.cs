@@ -30,23 +30,23 @@ namespace Veltatec.Business.ViewModel
         /// </summary>
         public static CheckinContext Current { get { return _current ?? (_current = new CheckinContext()); } }
 
-        public ObservableCollection<Model.PlaceModel> Places { get; set; }
-        public IEnumerable<Model.PlaceModel> AllPlaces { get; set; }
+        public ObservableCollection<PlaceModel> Places { get; set; }
+        public IEnumerable<PlaceModel> AllPlaces { get; set; }
         public Place CurrentPlace { get; private set; }
 
         public bool IsLocationUsed { get { return CurrentPlace != null; } }
         #endregion
-        public override Func<Model.AccountModel, bool> SelectFilter
+        public override Func<AccountModel, bool> SelectFilter
         {
-            get { return (Model.AccountModel account) => { return account.IsSelectedForCheckin; }; }
+            get { return (AccountModel account) => { return account.IsSelectedForCheckin; }; }
         }
 
-        public override Func<Model.AccountModel, bool> AccountFilter
+        public override Func<AccountModel, bool> AccountFilter
         {
             get { return (account) => { return account.Data.CanCheckin; }; }
         }
 
-        public override Action<Model.AccountModel> SelectAction
+        public override Action<AccountModel> SelectAction
         {
             get { return (account) => { account.IsSelectedForCheckin = true; }; }
         }
@@ -89,22 +89,22 @@ namespace Veltatec.Business.ViewModel
                         AltitudeAccuracy = Location.Coordinate.AltitudeAccuracy
                     };
 
-                    SearchPlacesResponse response = Helpers.APIHelper.Post<SearchPlacesRequest, SearchPlacesResponse>("https://api.placeshare.example/places/search", request, true);
+                    SearchPlacesResponse response = APIHelper.Post<SearchPlacesRequest, SearchPlacesResponse>("https://api.placeshare.example/places/search", request, true);
 
                     if (response != null && response.Places != null)
                     {
                         // A missing response or place list leaves an empty list, so the filter
                         // below always has something to read.
-                        AllPlaces = response.Places.Select(p => new Model.PlaceModel(p));
+                        AllPlaces = response.Places.Select(p => new PlaceModel(p));
                     }
                     else {
-                        AllPlaces = new List<Model.PlaceModel>();
+                        AllPlaces = new List<PlaceModel>();
                     }
                 }
             }
 
-            Places = new ObservableCollection<Model.PlaceModel>();
-            IEnumerable<Model.PlaceModel> people;
+            Places = new ObservableCollection<PlaceModel>();
+            IEnumerable<PlaceModel> people;
 
             // Matching is case-insensitive and finds the text anywhere in the place name; empty
             // text keeps every place.
@@ -118,7 +118,7 @@ namespace Veltatec.Business.ViewModel
             }
 
             // sort places by distance
-            foreach (Model.PlaceModel place in people.OrderBy(p => p.Data.Distance))
+            foreach (PlaceModel place in people.OrderBy(p => p.Data.Distance))
             {
                 Places.Add(place);
             }
@@ -153,7 +153,7 @@ namespace Veltatec.Business.ViewModel
         public OperationStatus Publish()
         {
             if (CurrentPlace == null)
-                return new OperationStatus(true, Common.Model.Enums.MessageCodes.MissingParameterPlace, true);
+                return new OperationStatus(true, Common.Model.Enums.MessageCodes.Publish_SelectPlace, true);
 
             OperationStatus status = this.Validate();
             if (status != null)
@@ -197,7 +197,7 @@ namespace Veltatec.Business.ViewModel
         public OperationStatus Validate()
         {
             OperationStatus status = null;
-            List<Model.AccountModel> accounts = Accounts.Where(SelectFilter).ToList();
+            List<AccountModel> accounts = Accounts.Where(SelectFilter).ToList();
             var accountIds = accounts.Select(a => a.Data.Id).ToList();
 
             if (accountIds.Any())
@@ -207,14 +207,14 @@ namespace Veltatec.Business.ViewModel
                     // For example, with 300 characters and an account limit of 280, that account
                     // is listed with its name, type and 280.
                     var brokenAccounts = accounts.Where(a => a.Data.MaxTextLength < _textLength).Select(a => string.Format("● {0} ({1} - {2})", a.Name, a.Type.Name, a.Data.MaxTextLength));
-                    var messageWithAccounts = string.Format(ResourceHelper.Messages.GetString(((int)MessageCodes.MessageLengthExceededForAccount).ToString()), string.Join("\n", brokenAccounts));
+                    var messageWithAccounts = string.Format(ResourceHelper.Messages.GetString(((int)MessageCodes.Publish_LongText).ToString()), string.Join("\n", brokenAccounts));
 
                     status = new OperationStatus(true, messageWithAccounts, false);
                 }
             }
             else
             {
-                status = new OperationStatus(true, Common.Model.Enums.MessageCodes.MissingParameterAccount, true);
+                status = new OperationStatus(true, Common.Model.Enums.MessageCodes.Publish_SelectAccounts, true);
             }
 
             return status;

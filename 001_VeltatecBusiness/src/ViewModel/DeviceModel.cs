@@ -1,6 +1,4 @@
 using System;
-using Windows.ApplicationModel.UserDataTasks;
-using Windows.Networking.Connectivity;
 using Windows.Security.ExchangeActiveSyncProvisioning;
 
 namespace Veltatec.Business.ViewModel

@@ -78,14 +78,14 @@ namespace Veltatec.Business.ViewModel
 
         public bool IsCheckinEnabled { get { return SettingsManager.User.Subscription.IsCheckinEnabled; } }
 
-        public IEnumerable<Model.AccountTypeModel> AccountTypes { get { return SettingsManager.Basic.AccountTypes.OrderBy(a => a.Name); } }
+        public IEnumerable<AccountTypeModel> AccountTypes { get { return SettingsManager.Basic.AccountTypes.OrderBy(a => a.Name); } }
 
         public bool CanAttachImages
         {
             get { return ImagesHelper.CanAttachImages; }
         }
 
-        public ObservableCollection<Model.ImageModel> SelectedImages { get { return ImagesHelper.ImageFiles; } }
+        public ObservableCollection<ImageModel> SelectedImages { get { return ImagesHelper.ImageFiles; } }
 
         /// <summary>
         /// True only when images are attached and at least one account can take them on the current

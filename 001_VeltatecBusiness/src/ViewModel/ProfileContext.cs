@@ -66,17 +66,17 @@ namespace Veltatec.Business.ViewModel
         {
             if (string.IsNullOrEmpty(User.Name))
             {
-                return new OperationStatus(true, Common.Model.Enums.MessageCodes.MissingParameterName, true);
+                return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_MissingName, true);
             }
 
             if (string.IsNullOrEmpty(User.Email))
             {
-                return new OperationStatus(true, Common.Model.Enums.MessageCodes.MissingParameterEmail, true);
+                return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_MissingEmail, true);
             }
 
             if (!Common.Helpers.ValidationHelper.IsValidEmail(User.Email))
             {
-                return new OperationStatus(true, Common.Model.Enums.MessageCodes.WrongEmailFormat, true);
+                return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_InvalidEmail, true);
             }
 
             return new OperationStatus(false, default(Common.Model.Enums.MessageCodes), true);

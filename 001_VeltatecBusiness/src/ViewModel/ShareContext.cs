@@ -6,8 +6,8 @@ using System.Runtime.CompilerServices;
 using Windows.ApplicationModel.DataTransfer;
 using Windows.ApplicationModel.DataTransfer.ShareTarget;
 using Windows.Storage;
-using Veltatec.Business.Managers;
 using Veltatec.Common.Model;
+using FileInfo = Veltatec.Common.Model.FileInfo;
 using Veltatec.Common.Model.Enums;
 using Microsoft.Practices.ObjectBuilder2;
 
@@ -227,19 +227,19 @@ namespace Veltatec.Business.ViewModel
 
                         // The message resource is looked up by the numeric value of the code as a
                         // string and must contain a {0} placeholder for the list.
-                        var messageString = string.Format(ResourceHelper.Messages.GetString(((int)MessageCodes.BUSINESS_MAX_TEXT_LENGTH_IS_NOT_ACCEPTED).ToString()), string.Join("\n", messageList));
+                        var messageString = string.Format(ResourceHelper.Messages.GetString(((int)MessageCodes.Publish_LongText).ToString()), string.Join("\n", messageList));
 
                         status = new OperationStatus(true, messageString, false);
                     }
                 }
                 else
                 {
-                    status = new OperationStatus(true, MessageCodes.BUSINESS_AT_LEAST_ONE_ACCOUNT_SHOULD_BE_SELECTED, false);
+                    status = new OperationStatus(true, MessageCodes.Publish_SelectAccounts, false);
                 }
             }
             else
             {
-                status = new OperationStatus(true, MessageCodes.BUSINESS_MESSAGE_SHOULD_BE_WRITTEN, false);
+                status = new OperationStatus(true, MessageCodes.Publish_EnterText, false);
             }
 
             return status;

@@ -1,6 +1,4 @@
 using System;
-using Veltatec.Business.Managers;
-using Veltatec.Business.Utilities;
 using Veltatec.Common.Helpers;
 using Veltatec.Common.Model;
 
@@ -47,17 +45,17 @@ namespace Veltatec.Business.ViewModel
             {
                 if (string.IsNullOrEmpty(Email))
                 {
-                    return new OperationStatus(true, Common.Model.Enums.MessageCodes.BUSINESS_EMAIL_IS_REQUIRED);
+                    return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_MissingEmail);
                 }
                 // Emptiness is checked first so an empty email reports "required" rather than "not
                 // valid".
                 if (!ValidationHelper.IsValidEmail(Email))
                 {
-                    return new OperationStatus(true, Common.Model.Enums.MessageCodes.BUSINESS_EMAIL_NOT_VALID);
+                    return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_InvalidEmail);
                 }
                 if (string.IsNullOrEmpty(Password))
                 {
-                    return new OperationStatus(true, Common.Model.Enums.MessageCodes.BUSINESS_PASSWORD_IS_REQUIRED);
+                    return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_MissingPassword);
                 }
 
                 // Password strength, name and confirmation are only checked when registering;
@@ -66,25 +64,25 @@ namespace Veltatec.Business.ViewModel
                 {
                     if (string.IsNullOrEmpty(Name))
                     {
-                        return new OperationStatus(true, Common.Model.Enums.MessageCodes.BUSINESS_NAME_IS_REQUIRED);
+                        return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_MissingName);
                     }
                     if (!ValidationHelper.IsValidPassword(Password))
                     {
-                        return new OperationStatus(true, Common.Model.Enums.MessageCodes.BUSINESS_PASSWORD_NOT_VALID);
+                        return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_WeakPassword);
                     }
                     if (string.IsNullOrEmpty(PasswordConfirm))
                     {
-                        return new OperationStatus(true, Common.Model.Enums.MessageCodes.BUSINESS_PASSWORD_CONFIRM_IS_REQUIRED);
+                        return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_MissingPasswordConfirm);
                     }
                     // Ordinal, case-sensitive comparison.
                     if (!Password.Equals(PasswordConfirm))
                     {
-                        return new OperationStatus(true, Common.Model.Enums.MessageCodes.BUSINESS_PASSWORD_CONFIRM_IS_WRONG);
+                        return new OperationStatus(true, Common.Model.Enums.MessageCodes.Users_PasswordsNotMatch);
                     }
                 }
             }
 
-            return new OperationStatus(false);
+            return new OperationStatus(false, default(Common.Model.Enums.MessageCodes));
         }
 
         #endregion

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Veltatec.Business.Managers;
 using Veltatec.Common.Model;
+using FileInfo = Veltatec.Common.Model.FileInfo;
 using Veltatec.Common.Model.Enums;
 using Microsoft.Practices.ObjectBuilder2;
 
@@ -123,13 +123,13 @@ namespace Veltatec.Business.ViewModel
                 }
                 else
                 {
-                    status = new OperationStatus(true, MessageCodes.BUSINESS_AT_LEAST_ONE_ACCOUNT_SHOULD_BE_SELECTED,
+                    status = new OperationStatus(true, MessageCodes.Publish_SelectAccounts,
                         false);
                 }
             }
             else
             {
-                status = new OperationStatus(true, MessageCodes.BUSINESS_AT_LEAST_ONE_IMAGE_SHOULD_BE_PICKED, false);
+                status = new OperationStatus(true, MessageCodes.Publish_AddImages, false);
             }
 
             return status;

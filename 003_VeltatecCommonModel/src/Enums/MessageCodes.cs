@@ -42,6 +42,11 @@ namespace Veltatec.Common.Model.Enums
 		/// </summary>
 		NetworkNotAvailable = 6,
 
+		/// <summary>
+		/// The settings could not be saved.
+		/// </summary>
+		ExportSettingsError = 7,
+
 		#region Users
 
 		/// <summary>
@@ -189,6 +194,11 @@ namespace Veltatec.Common.Model.Enums
 		/// </summary>
 		Accounts_NameAlreadyExist = 205,
 
+		/// <summary>
+		/// The accounts were reloaded.
+		/// </summary>
+		RefreshCompleted = 206,
+
 		#endregion Accounts
 
 		#region Story
@@ -247,6 +257,11 @@ namespace Veltatec.Common.Model.Enums
 		/// A story were sent to the same accounts during the past 10 minutes.
 		/// </summary>
 		Story_DuplicatePost = 311,
+
+		/// <summary>
+		/// The story waits for its schedule.
+		/// </summary>
+		Story_Queued = 312,
 
 
 		#endregion Story

@@ -75,7 +75,7 @@ namespace Veltatec.Controls
         {
             // Starts as a pending status so a message can still be shown if the task never assigns
             // a result.
-            var status = new OperationStatus(true, MessageCodes.WAIT, true);
+            var status = new OperationStatus(true, MessageCodes.Story_InProgress, true);
 
             // The upload runs inside the page's task runner; the lambda overwrites status with the
             // real result.

@@ -75,7 +75,7 @@ namespace Veltatec.Pages
             _context.UpdateLocation(_selectedPlace.Data);
             // Preset status in case RunTask never assigns it; the message is still shown
             // afterwards.
-            OperationStatus status = new OperationStatus(true, Common.Model.Enums.MessageCodes.Checkin_PublishLocation, true);
+            OperationStatus status = new OperationStatus(true, Common.Model.Enums.MessageCodes.Story_PublishError, true);
 
             await this.RunTask(() => status = _context.Publish(), "Publish");
             await status.ShowMessageAsync(true);

@@ -38,7 +38,7 @@ namespace Veltatec.Pages
                 await RunTask(() => { signinStatus = UserManager.SignIn(_startContext.Email, _startContext.Password); }, "Signin");
                 // A null result from SignIn is treated as a general error so the user still sees a
                 // message.
-                HandleOperation(signinStatus ?? new OperationStatus(true, MessageCodes.GeneralError, true));
+                HandleOperation(signinStatus ?? new OperationStatus(true, MessageCodes.UnknownError, true));
             }
 
         }
