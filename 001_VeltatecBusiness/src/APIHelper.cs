@@ -20,6 +20,10 @@ namespace Veltatec.Business
         {
             try
             {
+                // VELTATEC_API_BASE (e.g. http://127.0.0.1:5080) sends the URL's path to that service instead.
+                var apiBase = Environment.GetEnvironmentVariable("VELTATEC_API_BASE");
+                if (!string.IsNullOrEmpty(apiBase))
+                    url = apiBase.TrimEnd('/') + new Uri(url).AbsolutePath;
                 if (NetworkInterface.GetIsNetworkAvailable())
                 {
                     using (var client = new HttpClient())
@@ -56,7 +60,10 @@ namespace Veltatec.Business
                                     // call retried once; passing false prevents endless retries.
                                     if (handleUnknownDevice && DeviceManager.Register())
                                     {
-                                        return Post<TRequest, TResponse>(url, request, false, null);
+                                        // The retry carries the id just registered, not the forgotten one.
+                                        if (request.DeviceLog != null)
+                                            request.DeviceLog.Id = SettingsManager.Basic.DeviceId;
+                                        return Post<TRequest, TResponse>(url, request, false, userToken);
                                     }
                                 }
                                 // A reply whose RequestId differs from the request's is discarded
