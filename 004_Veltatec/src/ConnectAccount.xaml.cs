@@ -22,7 +22,7 @@ namespace Veltatec
         public ConnectAccountPage()
         {
             InitializeComponent();
-            this.InitializeModel();
+            this.InitializeModel(new DefaultContext());
             _browser.NavigationCompleted += OnBrowserNavigationCompleted;
             _browser.NavigationStarting += OnBrowserNavigationStarting;
         }

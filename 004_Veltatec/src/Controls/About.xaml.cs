@@ -17,7 +17,7 @@ namespace Veltatec.Controls
         public About()
         {
             this.InitializeComponent();
-            _versionText.Text = SystemHelper.CurrentVersion;
+            _versionText.Text = SettingsManager.VERSION;
         }
 
         private async void OnRating(object sender, TappedRoutedEventArgs e)
@@ -36,7 +36,7 @@ namespace Veltatec.Controls
             var deviceInfo = SettingsManager.GetDeviceInfo();
             // %0A is a URL-encoded line break, so each detail lands on its own line below two
             // blank lines left for the user's message.
-            var url = String.Format("mailto:{0}?subject={1}&body={2}", "support@mailhost.example", "Veltatec Support Request", String.Format("%0A%0A- Version: {0}.%0A- OS: {1}.%0A- Device: {2} {3}.%0A- Diagnostics:{4}x{5}", SystemHelper.CurrentVersion, deviceInfo.OS, deviceInfo.Manufacturer, deviceInfo.DeviceName, SettingsManager.User.Info.Id, SettingsManager.Basic.DeviceId));
+            var url = String.Format("mailto:{0}?subject={1}&body={2}", "support@mailhost.example", "Veltatec Support Request", String.Format("%0A%0A- Version: {0}.%0A- OS: {1}.%0A- Device: {2} {3}.%0A- Diagnostics:{4}x{5}", SettingsManager.VERSION, deviceInfo.OS, deviceInfo.Manufacturer, deviceInfo.DeviceName, SettingsManager.User.Info.Id, SettingsManager.Basic.DeviceId));
             Launcher.LaunchUriAsync(new Uri(url));
 
             #pragma warning restore 0618            

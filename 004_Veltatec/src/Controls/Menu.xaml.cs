@@ -6,7 +6,7 @@ using Windows.UI.Popups;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Veltatec.Business;
-using Veltatec.Business.ResourceHelper;
+using static Veltatec.Business.ResourceHelper;
 
 namespace Veltatec.Controls
 {

@@ -7,7 +7,7 @@ using Windows.Foundation.Collections;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Veltatec.Business;
-using Veltatec.Business.ResourceHelper;
+using static Veltatec.Business.ResourceHelper;
 using Veltatec.Business.ViewModel;
 using Veltatec.Common;
 using Veltatec.Common.Model.Enums;
@@ -81,7 +81,7 @@ namespace Veltatec.Controls
         {
             // Seeded with a default status so a valid object exists even if the task never assigns
             // one.
-            var status = new OperationStatus(true);
+            var status = new OperationStatus(true, MessageCodes.Story_InProgress, true);
             await Common.VeltatecPage.Current.RunTask(() =>
             {
                 status = _context.Publish();

@@ -1,5 +1,4 @@
 using Microsoft.Practices.ObjectBuilder2;
-using Veltatec.App.Business.ViewModel;
 using Veltatec.Business;
 using Veltatec.Business.Helpers;
 using Veltatec.Business.Tasks;
@@ -61,7 +60,7 @@ namespace Veltatec.Pages
 
             if (selectedItem != null)
             {
-                this.Frame.Navigate(typeof(Veltatec.Pages.ConnectAccountPage), selectedItem);
+                this.Frame.Navigate(typeof(ConnectAccountPage), selectedItem);
             }
         }
         
@@ -388,7 +387,7 @@ namespace Veltatec.Pages
             {
                 SettingsManager.General.Version = "2.0.3.0";
 
-                SettingsManager.SaveGeneralSettings(register: false);
+                SettingsManager.SaveGeneralSettings(allowNullValues: false);
             }
         }
 
@@ -426,7 +425,7 @@ namespace Veltatec.Pages
             // The rated flag is saved before the store opens, so the prompt never returns even if
             // the store launch does not complete.
             SettingsManager.General.IsRated = true;
-            SettingsManager.SaveGeneralSettings(register: false);
+            SettingsManager.SaveGeneralSettings(allowNullValues: false);
 
             Launcher.LaunchUriAsync(new Uri(String.Format(query, storeId)));
         }

@@ -123,6 +123,11 @@ namespace Veltatec.Pages
                 }
             }
         }
+        void OnAddImages(object sender, RoutedEventArgs e)
+        {
+            AddFiles();
+        }
+
         void OnAddSchedule(object sender, RoutedEventArgs e)
         {
             Navigate(typeof(SchedulePage), null, true);
