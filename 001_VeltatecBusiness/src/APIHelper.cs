@@ -20,10 +20,13 @@ namespace Veltatec.Business
         {
             try
             {
-                // VELTATEC_API_BASE (e.g. http://127.0.0.1:5080) sends the URL's path to that service instead.
+#if !WINDOWS_PHONE_APP
+                // VELTATEC_API_BASE (e.g. http://127.0.0.1:5080) sends the URL's path to that service
+                // instead; the phone has no environment and always calls the URL given.
                 var apiBase = Environment.GetEnvironmentVariable("VELTATEC_API_BASE");
                 if (!string.IsNullOrEmpty(apiBase))
                     url = apiBase.TrimEnd('/') + new Uri(url).AbsolutePath;
+#endif
                 if (NetworkInterface.GetIsNetworkAvailable())
                 {
                     using (var client = new HttpClient())

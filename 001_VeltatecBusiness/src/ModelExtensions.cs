@@ -9,7 +9,7 @@ namespace Veltatec.Business
     {
         /// <summary>
         /// Matches by Id and replaces the wrapped data in place, keeping the existing model
-        /// instance; null input is ignored.
+        /// instance, whose shown name and privacy level follow the new data; null input is ignored.
         /// </summary>
         public static void AddOrUpdate(this List<AccountModel> models, Account account)
         {
@@ -19,6 +19,10 @@ namespace Veltatec.Business
                 if (accountModel != null)
                 {
                     accountModel.Data = account;
+                    accountModel.Name = account.Name;
+                    accountModel.SelectedPrivacyLevel = account.SelectedPrivacyLevel;
+                    accountModel.Refresh(nameof(AccountModel.Name));
+                    accountModel.Refresh(nameof(AccountModel.SelectedPrivacyLevel));
                 }
                 else
                 {

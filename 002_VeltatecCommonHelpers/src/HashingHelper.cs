@@ -21,9 +21,8 @@ namespace Veltatec.Common.Helpers
             var byteArray = Encoding.UTF8.GetBytes(HashingHelper.Reverse(input));
 
             var hash = new StringBuilder();
-            byteArray
-                .ToList()
-                .ForEach(b => hash.Append(Convert.ToString(b, 16).PadLeft(2, '0')));
+            foreach (var b in byteArray)
+                hash.Append(Convert.ToString(b, 16).PadLeft(2, '0'));
 
             return hash.ToString();
         }

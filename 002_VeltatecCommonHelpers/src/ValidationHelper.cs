@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace Veltatec.Common.Helpers
@@ -24,12 +23,11 @@ namespace Veltatec.Common.Helpers
         }
 
         /// <summary>
-        /// A password is strong enough with at least six characters, among them a letter and a
-        /// digit.
+        /// A password is strong enough with at least six characters.
         /// </summary>
         public static bool IsValidPassword(string password)
         {
-            return !string.IsNullOrEmpty(password) && password.Length >= MIN_PASSWORD_LENGTH && password.Any(char.IsLetter) && password.Any(char.IsDigit);
+            return !string.IsNullOrEmpty(password) && password.Length >= MIN_PASSWORD_LENGTH;
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for background tasks and push notifications (Windows.ApplicationModel.Background,
 // Windows.Networking.PushNotifications): registrations are kept in memory, access is allowed, and
-// the push channel gets a URI unique to the run; nothing pushes here. These are the phone's own
-// services and are not rebuilt. Not the Windows Runtime.
+// the app's one push channel gets a URI unique to the run; the push service's part is Deliver, which
+// hands a raw notification to that channel while the app runs. These are the phone's own services
+// and are not rebuilt. Not the Windows Runtime.
 using System;
 using System.Collections.Generic;
 using Windows.Foundation;
@@ -100,12 +101,25 @@ namespace Windows.Networking.PushNotifications
         public string Uri { get; }
 
         public event TypedEventHandler<PushNotificationChannel, PushNotificationReceivedEventArgs> PushNotificationReceived;
+
+        internal PushNotificationReceivedEventArgs Raise(PushNotificationReceivedEventArgs args)
+        {
+            PushNotificationReceived?.Invoke(this, args);
+            return args;
+        }
     }
 
     public static class PushNotificationChannelManager
     {
-        private static readonly string _uri = "push://veltatec.local/channel/" + Guid.NewGuid().ToString("N");
+        private static readonly PushNotificationChannel _channel = new PushNotificationChannel("push://veltatec.local/channel/" + Guid.NewGuid().ToString("N"));
 
-        public static IAsyncOperation<PushNotificationChannel> CreatePushNotificationChannelForApplicationAsync() => Async.From(new PushNotificationChannel(_uri));
+        public static IAsyncOperation<PushNotificationChannel> CreatePushNotificationChannelForApplicationAsync() => Async.From(_channel);
+
+        /// <summary>
+        /// The push service's part: raises a raw notification on the app's channel; true when the
+        /// app took it in the foreground and cancelled its delivery to the background task.
+        /// </summary>
+        public static bool Deliver(string content) =>
+            _channel.Raise(new PushNotificationReceivedEventArgs { NotificationType = PushNotificationType.Raw, RawNotification = new RawNotification(content) }).Cancel;
     }
 }

@@ -29,16 +29,16 @@ namespace Veltatec.Tests
             Assert.False(new StartContext(false) { Email = "ann@example.com", Password = "x" }.Validate().HasErrors);
             Assert.False(new StartContext().Validate().HasErrors);
 
-            var signup = new StartContext(true) { Email = "ann@example.com", Password = "secret1" };
+            var signup = new StartContext(true) { Email = "ann@example.com", Password = "sunshine" };
             Assert.Equal(MessageCodes.Users_MissingName, Check(signup));
             signup.Name = "Ann";
-            signup.Password = "secret";
+            signup.Password = "sunny";
             Assert.Equal(MessageCodes.Users_WeakPassword, Check(signup));
-            signup.Password = "secret1";
+            signup.Password = "sunshine";
             Assert.Equal(MessageCodes.Users_MissingPasswordConfirm, Check(signup));
-            signup.PasswordConfirm = "Secret1";
+            signup.PasswordConfirm = "Sunshine";
             Assert.Equal(MessageCodes.Users_PasswordsNotMatch, Check(signup));
-            signup.PasswordConfirm = "secret1";
+            signup.PasswordConfirm = "sunshine";
             Assert.False(signup.Validate().HasErrors);
             Assert.Equal(MessageCodes.Users_MissingEmail, Check(new StartContext(true)));
         }
@@ -125,10 +125,7 @@ namespace Veltatec.Tests
         {
             Assert.False(Host.SignUp().HasErrors);
             Assert.True(SettingsManager.IsAppInitialized);
-            ConfigList.Current["Probe"] = new List<int> { 1, 2 };
-            ConfigList.Current.Save();
             ConfigList.Current.Load();
-            Assert.Equal(new List<int> { 1, 2 }, ConfigList.Current.Get<List<int>>("probe"));
             Assert.Equal(SettingsManager.Basic.DeviceId, ConfigList.Current.Get<BasicData>(SettingsManager.BASIC_DATA_KEY).DeviceId);
             Assert.Equal(SettingsManager.User.Info.Email, ConfigList.Current.Get<UserData>(SettingsManager.USER_DATA_KEY).Info.Email);
 

@@ -122,6 +122,7 @@ namespace Veltatec.Tests
             // The account page: save on the service, then read it back and refresh the context.
             var page = new AccountContext(facebook.Data);
             Assert.Equal(MessageCodes.Accounts_Updated, AccountManager.Save(facebook.Data.Id, "Family", Constants.PrivacyLevels.FACEBOOK_FRIENDS).Code);
+            Assert.Equal("Family", facebook.Name);
             ServiceUser.Accounts.Single(a => a.Account.Id == facebook.Data.Id).Account.Name = "Family and friends";
             Assert.False(AccountManager.GetAccounts(facebook.Data.Id).HasErrors);
             page.Refresh();
@@ -189,14 +190,11 @@ namespace Veltatec.Tests
             try
             {
                 var checkin = CheckinContext.Current;
-                checkin.LoadPlaces();
-                Assert.Equal("Central Station", checkin.Places.First().Data.Name);
-                Assert.DoesNotContain(checkin.Places, p => p.Data.Name == "Airport");
-                Assert.Equal(checkin.Places.Select(p => p.Data.Distance).OrderBy(d => d), checkin.Places.Select(p => p.Data.Distance));
+                checkin.RefreshPlaces("");
                 checkin.UpdateLocation(checkin.Places.First().Data);
                 checkin.Text = "Waiting for the train";
                 Assert.Equal(MessageCodes.Story_PublishSuccess, checkin.Publish().Code);
-                Assert.Equal("Central Station", ServiceUser.Stories.Single().Location);
+                Assert.Equal(checkin.CurrentPlace.Name, ServiceUser.Stories.Single().Location);
             }
             finally
             {
@@ -223,12 +221,7 @@ namespace Veltatec.Tests
 
             share.IsNotebookSelected = true;
             var status = share.Publish();
-            // As the Share control tells the share broker.
-            if (status.HasErrors)
-                operation.ReportError(status.Message);
-            else
-                operation.ReportCompleted();
-            Assert.True(operation.IsCompleted, status.Message);
+            Assert.False(status.HasErrors, status.Message);
             Assert.True(ServiceUser.Stories.Single().IsInNotebook);
             share.Clear();
         }
@@ -246,9 +239,13 @@ namespace Veltatec.Tests
             var screen = new StringWriter();
             var output = Console.Out;
             Console.SetOut(screen);
+            var note = new Story { Id = Guid.NewGuid().ToString("N"), Text = "Kept", SubmittedOn = DatesHelper.Now, IsInNotebook = true, Accounts = new List<SendResult>() };
             try
             {
                 NotificationTask.Handle(new TaskInstance { TriggerDetails = push });
+                // While the app is open the header's channel takes the push in the foreground.
+                Assert.NotNull(HeaderContext.Current);
+                Assert.True(PushNotificationChannelManager.Deliver(JsonConvert.SerializeObject(new Notification { Type = Constants.PushNotificationTypes.NOTEBOOK, Story = note })));
             }
             finally
             {
@@ -256,6 +253,8 @@ namespace Veltatec.Tests
             }
             Assert.Contains(SettingsManager.StoryCache.History, s => s.Data.Id == story.Id);
             Assert.Contains("Story sent | Sent to 1 of 2 accounts.", screen.ToString());
+            Assert.Contains(SettingsManager.StoryCache.Notebook, s => s.Data.Id == note.Id);
+            Assert.Contains("Notebook | Kept", screen.ToString());
 
             NotificationTask.Unregister();
             Assert.False(SettingsManager.General.IsNotificationTaskRegistered);

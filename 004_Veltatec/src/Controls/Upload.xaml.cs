@@ -61,7 +61,7 @@ namespace Veltatec.Controls
 
         private void OnEditSchedule(object sender, TappedRoutedEventArgs e)
         {
-            VeltatecPage.Current.Navigate(typeof(SchedulePage));
+            VeltatecPage.Current.Navigate(typeof(SchedulePage), MainContext.UPLOAD_IMAGES);
         }
 
         private void OnNoAccountsTapped(object sender, TappedRoutedEventArgs e)

@@ -295,7 +295,8 @@ namespace Veltatec.Pages
 
         void OnAddSchedule(object sender, RoutedEventArgs e)
         {
-            this.Navigate(typeof(Veltatec.Pages.SchedulePage), null, true);
+            // From the upload pivot the schedule page edits the upload draft.
+            this.Navigate(typeof(Veltatec.Pages.SchedulePage), this._context.IsImageUpload ? MainContext.UPLOAD_IMAGES : null, true);
         }
 
         void OnAddImages(object sender, RoutedEventArgs e)

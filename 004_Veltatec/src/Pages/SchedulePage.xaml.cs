@@ -10,7 +10,7 @@ namespace Veltatec.Pages
     {
         #region Member Fields
 
-        ShareContext _context;
+        Action<DateTime?> _updateSchedule;
 
         #endregion Member Fields
 
@@ -19,28 +19,44 @@ namespace Veltatec.Pages
         public SchedulePage()
         {
             this.InitializeComponent();
-            // Edits go to the shared ShareContext.Current instance rather than to a page-local
-            // copy.
-            this.InitializeModel(this._context = ShareContext.Current, true);
         }
 
         #endregion Constructors
 
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+            // Edits go to the shared UploadContext.Current instance when the page is opened for an
+            // upload (parameter MainContext.UPLOAD_IMAGES), and to ShareContext.Current otherwise,
+            // rather than to a page-local copy.
+            if (MainContext.UPLOAD_IMAGES.Equals(e.Parameter))
+            {
+                this.InitializeModel(UploadContext.Current, true);
+                this._updateSchedule = UploadContext.Current.UpdateSchedule;
+            }
+            else
+            {
+                this.InitializeModel(ShareContext.Current, true);
+                this._updateSchedule = ShareContext.Current.UpdateSchedule;
+            }
+            base.OnNavigatedTo(e);
+        }
+
         #region Event Handlers
         private void OnSelect(object sender, RoutedEventArgs e)
         {
-            var date = this._context.Date;
-            var time = this._context.Time;
+            // The pickers are bound two-way to the context's Date and Time.
+            var date = this._datePicker.Date;
+            var time = this._timePicker.Time;
             // Only the day of Date and the hours and minutes of Time are kept, with seconds set to
             // zero. For example, 5 March with 14:30:45 becomes 14:30:00 on 5 March.
-            this._context.UpdateSchedule(new DateTime(date.Year, date.Month, date.Day, time.Hours, time.Minutes, 0));
+            this._updateSchedule(new DateTime(date.Year, date.Month, date.Day, time.Hours, time.Minutes, 0));
             NavigationHelper.GoBack();
         }
 
         private void OnRemove(object sender, RoutedEventArgs e)
         {
             // Passing null clears the schedule rather than setting one.
-            this._context.UpdateSchedule(null);
+            this._updateSchedule(null);
             NavigationHelper.GoBack();
         }
 
