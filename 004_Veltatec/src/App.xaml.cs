@@ -21,7 +21,12 @@ namespace Veltatec
         protected override void OnLaunched(LaunchActivatedEventArgs e)
         {
             var rootFrame = CreateRootFrame();
-            if (rootFrame.Content == null)
+            // A tapped push toast launches with "type:storyId" and opens that story, also while the
+            // app is already running.
+            var toast = string.IsNullOrEmpty(e.Arguments) ? null : e.Arguments.Split(':');
+            if (toast != null && toast.Length == 2 && SettingsManager.IsAppInitialized)
+                rootFrame.Navigate(typeof(StoryPage), toast[1]);
+            else if (rootFrame.Content == null)
                 rootFrame.Navigate(SettingsManager.IsAppInitialized ? typeof(MainPage) : typeof(StartPage), e.Arguments);
             Window.Current.Activate();
         }

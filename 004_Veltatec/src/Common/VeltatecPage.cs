@@ -190,11 +190,16 @@ namespace Veltatec.Common
         }
 
         /// <summary>
-        /// The default ignores the press. Overrides decide whether to set e.Handled and navigate
-        /// back.
+        /// A press that no override handled goes back to the previous page when there is one;
+        /// overrides that handle it set e.Handled, and call this for normal navigation.
         /// </summary>
         protected virtual async void OnBackPressed(object sender, BackPressedEventArgs e)
         {
+            if (!e.Handled && _navigationHelper.CanGoBack())
+            {
+                e.Handled = true;
+                _navigationHelper.GoBack();
+            }
         }
 
         protected async override void OnNavigatedTo(NavigationEventArgs e)

@@ -47,6 +47,9 @@ namespace Veltatec.Pages
             // The context is stored in the field before InitializeModel receives it, so handlers
             // can use it.
             this.InitializeModel(this._context = new MainContext(), true);
+
+            // The page opens on the first section, so OnTapChanged sets the page key and app bar.
+            this._contentList.SelectedIndex = 0;
         }
 
         #endregion
@@ -264,6 +267,9 @@ namespace Veltatec.Pages
                 // including the share item, falls through to "share".
                 this._context.SelectedPage = selectedItem == this._menuListItem ? "menu" : selectedItem == this._checkinListItem ? "checkin" : selectedItem == this._imageUploadListItem ? "uploadImages" : "share";
 
+                // The list and the pivot hold their sections in the same order.
+                this._contentView.SelectedIndex = this._contentList.SelectedIndex;
+
                 this.UpdateAppBar();
             }
             else
@@ -272,6 +278,12 @@ namespace Veltatec.Pages
                 // buttons it last showed.
                 this._context.SelectedPage = "share";
             }
+        }
+
+        private void OnPivotChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Swiping the pivot selects the same section in the header list.
+            this._contentList.SelectedIndex = this._contentView.SelectedIndex;
         }
 
         async void OnCheckin(object sender, RoutedEventArgs e)

@@ -82,6 +82,10 @@ namespace Veltatec.Pages
                 await myMessageBox.ShowAsync();
 
             }
+            else
+            {
+                base.OnBackPressed(sender, e);
+            }
         }
     }
 }
