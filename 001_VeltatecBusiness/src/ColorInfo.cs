@@ -44,7 +44,10 @@ namespace Veltatec.Business
 
         public static implicit operator Windows.UI.Xaml.Media.SolidColorBrush(ColorInfo info)
         {
-            // A null ColorInfo gives a null brush.
+            // A null ColorInfo gives a null brush. Bytes set after construction, as on
+            // deserialisation, replace the brush they no longer match.
+            if (info != null && !info._brush.Color.Equals(Color.FromArgb(info.A, info.R, info.G, info.B)))
+                info._brush = new Windows.UI.Xaml.Media.SolidColorBrush(Color.FromArgb(info.A, info.R, info.G, info.B));
             return info != null ? info._brush : null;
         }
 
@@ -58,7 +61,7 @@ namespace Veltatec.Business
         public static implicit operator Color(ColorInfo info)
         {
             // A null ColorInfo gives the default Color, all bytes zero.
-            return info != null ? info._brush.Color : new Color();
+            return info != null ? Color.FromArgb(info.A, info.R, info.G, info.B) : new Color();
         }
 
         public static implicit operator ColorInfo(Color color)
@@ -67,7 +70,8 @@ namespace Veltatec.Business
         }
 
         /// <summary>
-        /// A named colour is compared by name, ignoring case; an unnamed one by its ARGB bytes.
+        /// A named colour is compared by name, ignoring case; an unnamed one by its ARGB bytes with
+        /// other unnamed ones.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -76,7 +80,7 @@ namespace Veltatec.Business
             {
                 if (String.IsNullOrEmpty(Name))
                 {
-                    return A == that.A && R == that.R && G == that.G && B == that.B;
+                    return String.IsNullOrEmpty(that.Name) && A == that.A && R == that.R && G == that.G && B == that.B;
                 }
                 else
                 {
@@ -87,12 +91,11 @@ namespace Veltatec.Business
         }
 
         /// <summary>
-        /// Includes the bytes even for named colours, so two equal names with different colours
-        /// hash differently.
+        /// Hashes what Equals compares: the name, ignoring case, or else the bytes.
         /// </summary>
         public override int GetHashCode()
         {
-            return $"{A}.{R}.{G}.{B}{(String.IsNullOrEmpty(Name) ? "" : $" ({Name})")}".GetHashCode();
+            return String.IsNullOrEmpty(Name) ? $"{A}.{R}.{G}.{B}".GetHashCode() : StringComparer.OrdinalIgnoreCase.GetHashCode(Name);
         }
 
         public override string ToString()

@@ -83,10 +83,10 @@ namespace Veltatec.Business
         {
             var content = JsonConvert.SerializeObject(_entries);
 
-            // Blocks on the create call. The write is not awaited, so Save can return before the
-            // content reaches disk.
+            // Blocks on the create call and on the write, so the content is on disk when Save
+            // returns.
             var file = Windows.Storage.ApplicationData.Current.LocalFolder.CreateFileAsync(_FILE_Name, CreationCollisionOption.ReplaceExisting).AsTask().Result;
-            Windows.Storage.FileIO.WriteTextAsync(file, content, Windows.Storage.Streams.UnicodeEncoding.Utf8);
+            Windows.Storage.FileIO.WriteTextAsync(file, content, Windows.Storage.Streams.UnicodeEncoding.Utf8).AsTask().Wait();
         }
 
         public void Load()

@@ -23,9 +23,8 @@ namespace Veltatec.Business
     {
         public static OperationStatus Signup(string name, string email, string password)
         {
-            // Async void: the call is not awaited, so the channel URI may not be set yet when
-            // GetDeviceInfo reads it below.
-            GetPushNotificationUrl();
+            // Waits for the channel, so GetDeviceInfo below reads its URI.
+            GetPushNotificationUrl().Wait();
             var request = new SignupRequest(SettingsManager.GetDeviceLog)
             {
                 Name = name,
@@ -64,7 +63,7 @@ namespace Veltatec.Business
 
         public static OperationStatus SignIn(string email, string password)
         {
-            GetPushNotificationUrl();
+            GetPushNotificationUrl().Wait();
             var request = new SignInRequest(SettingsManager.GetDeviceLog)
             {
                 Email = email,
@@ -159,7 +158,7 @@ namespace Veltatec.Business
 
         }
 
-        public async static void GetPushNotificationUrl()
+        public async static Task GetPushNotificationUrl()
         {
             try
             {

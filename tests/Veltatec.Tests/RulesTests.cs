@@ -202,6 +202,12 @@ namespace Veltatec.Tests
             Assert.Equal(170, blue.Highlight.Color.B);
             Assert.Equal(ThemeOptions.VELTATEC_LIGHT, ThemeOptions.GetTheme("nope").Name);
             Assert.Equal(ApplicationTheme.Dark, ThemeOptions.GetTheme(ThemeOptions.DARK_ORANGE).ApplicationTheme);
+
+            // Named colours are one key whatever their case and bytes; bytes set after
+            // construction, as on deserialisation, give the brush.
+            Assert.Single(new HashSet<ColorInfo> { blue["Text"], new ColorInfo(blue.Highlight.Color, "TEXT") });
+            Windows.UI.Xaml.Media.SolidColorBrush brush = new ColorInfo { A = 255, R = 1, G = 2, B = 3 };
+            Assert.Equal(3, brush.Color.B);
         }
 
         [Fact]

@@ -135,6 +135,8 @@ namespace Veltatec.Tests
             Assert.False(AccountManager.GetAllAccounts().HasErrors);
             Assert.Single(SettingsManager.User.Accounts);
             Assert.True(ServiceUser.Accounts.Single(a => a.Account.Id == linkedin.Data.Id).IsHidden);
+            // A subtype that the type doesn't list gives the type's tag alone.
+            Assert.Single(new AccountModel(new Account { Type = facebook.Data.Type, SubType = "" }).Tags);
         }
 
         [Fact]
@@ -191,7 +193,10 @@ namespace Veltatec.Tests
             {
                 var checkin = CheckinContext.Current;
                 checkin.RefreshPlaces("");
+                var changed = new List<string>();
+                checkin.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
                 checkin.UpdateLocation(checkin.Places.First().Data);
+                Assert.Contains("CurrentPlace", changed);
                 checkin.Text = "Waiting for the train";
                 Assert.Equal(MessageCodes.Story_PublishSuccess, checkin.Publish().Code);
                 Assert.Equal(checkin.CurrentPlace.Name, ServiceUser.Stories.Single().Location);

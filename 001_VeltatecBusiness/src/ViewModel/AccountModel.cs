@@ -116,12 +116,12 @@ namespace Veltatec.Business.ViewModel
     {
       // First throws when no account type matches this account's type key.
       _type= SettingsManager.Basic.AllAccountTypes.First(at => at.Data.Key == Data.Type);
-      var subType= _type.Data.SubTypes.FirstOrDefault(st => st.Name == Data.SubType);
+      var subType= _type.Data.SubTypes.FirstOrDefault(st => st.Name == Data.SubType) ?? new SubType();
 
       _tags= new List<ValueModel>();
       _tags.Add(new ValueModel(ResourceHelper.Lookup.GetString(_type.Data.Key)));
 
-      // subType comes from FirstOrDefault, so these lines expect a matching subtype to exist.
+      // A subtype that its type doesn't list adds no subtype or feature tags.
       if( !String.IsNullOrEmpty(subType.Name) )
         _tags.Add(new ValueModel(ResourceHelper.Lookup.GetString(subType.Name)));
 

@@ -143,7 +143,7 @@ namespace Veltatec.Business.ViewModel
         {
             CurrentPlace = info;
             FirePropertyChanged("IsLocationUsed");
-            FirePropertyChanged("CurrentLocation");
+            FirePropertyChanged("CurrentPlace");
         }
 
         /// <summary>
@@ -174,7 +174,8 @@ namespace Veltatec.Business.ViewModel
                     // Each image is read fully into memory and sent as a byte array with its name
                     // and types.
                     MemoryStream buffer = new MemoryStream();
-                    image.Data.OpenStreamForReadAsync().Result.CopyTo(buffer);
+                    using (var source = image.Data.OpenStreamForReadAsync().Result)
+                        source.CopyTo(buffer);
 
                     files.Add(new Common.Model.FileInfo
                     {
@@ -246,6 +247,8 @@ namespace Veltatec.Business.ViewModel
         /// </summary>
         public static void Reset()
         {
+            if (_current != null)
+                ImagesHelper.ImagesChanged -= _current.OnImagesChanged;
             CheckinContext._current = null;
         }
 

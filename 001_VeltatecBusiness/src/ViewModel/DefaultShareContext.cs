@@ -25,7 +25,15 @@ namespace Veltatec.Business.ViewModel
 
     protected DefaultShareContext()
     {
-      ImagesHelper.ImagesChanged += ( sender, args ) => { RefreshLength(); };
+      ImagesHelper.ImagesChanged += OnImagesChanged;
+    }
+
+    /// <summary>
+    /// Subscribed for the instance's life; a subclass's Reset unsubscribes the instance it drops.
+    /// </summary>
+    protected void OnImagesChanged( object sender, EventArgs args )
+    {
+      RefreshLength();
     }
 
     /// <summary>

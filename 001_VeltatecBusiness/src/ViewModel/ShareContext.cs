@@ -58,6 +58,8 @@ namespace Veltatec.Business.ViewModel
 
         public static void Reset()
         {
+            if (_current != null)
+                ImagesHelper.ImagesChanged -= _current.OnImagesChanged;
             _current            = null;
             CurrentSchedule     = null;
             ShareOperation      = null;
@@ -202,7 +204,8 @@ namespace Veltatec.Business.ViewModel
 
                                 // Blocks on the async open and copies each image into memory;
                                 // files stays null when no images were added.
-                                fileInfo.Data.OpenStreamForReadAsync().Result.CopyTo(stream);
+                                using (var source = fileInfo.Data.OpenStreamForReadAsync().Result)
+                                    source.CopyTo(stream);
 
                                 files.Add(new FileInfo
                                 {

@@ -50,6 +50,8 @@ namespace Veltatec.Business.ViewModel
 
         public static void Reset()
         {
+            if (_current != null)
+                ImagesHelper.ImagesChanged -= _current.OnImagesChanged;
             _current = null;
 
             CurrentSchedule = null;
@@ -105,8 +107,9 @@ namespace Veltatec.Business.ViewModel
                         var stream = new MemoryStream();
 
                         // Blocks on the async open and reads each image fully into memory before
-                        // anything is sent; the opened stream is not disposed here.
-                        fileInfo.Data.OpenStreamForReadAsync().Result.CopyTo(stream);
+                        // anything is sent; the opened stream is closed once copied.
+                        using (var source = fileInfo.Data.OpenStreamForReadAsync().Result)
+                            source.CopyTo(stream);
 
                         files.Add(new FileInfo
                         {
