@@ -60,6 +60,8 @@ namespace Veltatec.Tests
             var profile = new ProfileContext();
             profile.User.Name = "Bea";
             profile.User.Country = "FI";
+            Assert.Equal(new[] { "1684", "420", "34", "590", "64", "992", "993", "262" },
+                new[] { "AS", "CZ", "ES", "MF", "PN", "TJ", "TM", "YT" }.Select(code => profile.Countries.Single(c => c.Code == code).DialCode));
             profile.User.Gender = "Female";
             Assert.False(profile.Validate().HasErrors);
             var status = UserManager.Update(profile.User.Name, profile.User.Email, profile.User.Country, profile.User.Phone, profile.User.IsMale);
