@@ -248,6 +248,7 @@ namespace Veltatec.Pages
             e.PageState[_SELECTED_PAGE] = this._contentView.SelectedIndex;
             
             this._shareControl.SaveState(e);
+            this._checkinControl.SaveState(e);
 
             base.OnSaveNavigationState(sender, e);
         }

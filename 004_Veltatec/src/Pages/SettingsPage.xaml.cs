@@ -45,7 +45,11 @@ namespace Veltatec.Pages
                 if (status != null)
                     await status.ShowMessageAsync();
 
-                if (closeAfterSave)
+                // A failed save keeps the page and its edits, and the next Back press prompts
+                // again.
+                if (closeAfterSave && status != null && status.HasErrors)
+                    _isChecked = false;
+                else if (closeAfterSave)
                     NavigationHelper.GoBack();
             }
             catch (Exception ex)
@@ -67,8 +71,8 @@ namespace Veltatec.Pages
                   ResourceHelper.Messages.GetString("Settings_PendingChangesTitle"));
 
                 myMessageBox.Commands.Clear();
-                // Saving with closeAfterSave leaves the page only after the result message has
-                // been shown.
+                // Saving with closeAfterSave leaves the page after the result message has been
+                // shown, and only when the save succeeded.
                 myMessageBox.Commands.Add(new UICommand("Yes", command => Save(true)));
                 myMessageBox.Commands.Add(new UICommand("No", command => NavigationHelper.GoBack()));
 
