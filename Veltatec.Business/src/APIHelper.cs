@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Net.NetworkInformation;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;
+using Veltatec.Common.Model;
 using Veltatec.Common.Model.Enums;
 using Veltatec.Common.Model.Messages;
 
@@ -46,7 +47,7 @@ namespace Veltatec.Business
                             // present.
                             if (userToken != null || (SettingsManager.User.Info != null && !string.IsNullOrEmpty(SettingsManager.User.Info.Id)))
                             {
-                                content.Headers.Add("UserToken", userToken ?? SettingsManager.User.Info.Id);
+                                content.Headers.Add(Constants.USER_TOKEN, userToken ?? SettingsManager.User.Info.Id);
                             }
 
                             client.Timeout = TimeSpan.FromHours(4);

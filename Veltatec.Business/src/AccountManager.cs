@@ -22,7 +22,7 @@ namespace Veltatec.Business
                 {
                     // For vk the service returns to its blank page; the fragment after it, without
                     // its first character, is forwarded as the query to the portal callback.
-                    if (type == "vk" && uri.AbsoluteUri.StartsWith("https://oauth.vk.com/blank.html"))
+                    if (type == Constants.AccountTypes.VK && uri.AbsoluteUri.StartsWith("https://oauth.vk.com/blank.html"))
                     {
                         var response = uri.AbsoluteUri.Replace("https://oauth.vk.com/blank.html", "").Substring(1);
                         page.Navigate(new Uri(string.Format("{0}?{1}", string.Format("https://share-portal.example/{0}/callback", type), response)), SettingsManager.User.Info.Id);

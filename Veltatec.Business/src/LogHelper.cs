@@ -48,8 +48,8 @@ namespace Veltatec.Business
                 {
                     UserId = SettingsManager.User != null && SettingsManager.User.Info != null ? SettingsManager.User.Info.Id : "",
                     DeviceId = SettingsManager.Basic != null ? SettingsManager.Basic.DeviceId : "",
-                    Version = "2.0.3.0",
-                    Platform = "Windows",
+                    Version = SettingsManager.VERSION,
+                    Platform = SettingsManager.OS,
                     ErrorDetails = Newtonsoft.Json.JsonConvert.SerializeObject(e)
                 };
 

@@ -44,7 +44,7 @@ namespace Veltatec
                 status = AccountManager.Save( accountId, _accountContext.Account.Name,
                     _accountContext.Account.SelectedPrivacyLevel );
             }
-            , "Save" );
+            , SAVE );
             // The result message is shown whether or not the save failed. The page closes only on
             // success, so the user can retry after an error.
             await status.ShowMessageAsync();
@@ -59,7 +59,7 @@ namespace Veltatec
             {
                 status = AccountManager.GetAccounts( accountId );
             }
-            , "Loading" );
+            , LOADING );
             if ( status.HasErrors )
             {
                 await status.ShowMessageAsync( false );
@@ -86,7 +86,7 @@ namespace Veltatec
                 // Passing true deletes the account. OnHide makes the same call with false.
                 status = AccountManager.Delete( accountId, true );
             }
-            , "Delete" );
+            , DELETE );
             await status.ShowMessageAsync();
             if ( !status.HasErrors ) NavigationHelper.GoBack();
         }
@@ -101,7 +101,7 @@ namespace Veltatec
                 // instead of deleting it.
                 status = AccountManager.Delete( accountId, false );
             }
-            , "Hide" );
+            , HIDE );
             await status.ShowMessageAsync();
             if ( !status.HasErrors ) NavigationHelper.GoBack();
         }

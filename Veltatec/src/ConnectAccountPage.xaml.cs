@@ -7,6 +7,7 @@ using Veltatec.Business.ViewModel;
 using Windows.UI.Xaml.Navigation;
 using Windows.Web.Http.Filters;
 using System.Net.NetworkInformation;
+using Veltatec.Common.Model;
 using Veltatec.Common.Model.Enums;
 
 namespace Veltatec
@@ -51,7 +52,7 @@ namespace Veltatec
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, uri);
             // The header is added only when a token is given; a null token sends a plain GET.
             if (userToken != null)
-                request.Headers.Add("UserToken", userToken);
+                request.Headers.Add(Constants.USER_TOKEN, userToken);
 
             _browser.NavigateWithHttpRequestMessage(request);
         }

@@ -47,11 +47,11 @@ namespace Veltatec.Business.Tasks
                     {
                         // Type and story id are passed with the toast, e.g. "sendstatus:42".
                         var message = String.Format("{0}:{1}", push.Type, push.Story.Id);
-                        if (push.Type == "notebook")
+                        if (push.Type == Constants.PushNotificationTypes.NOTEBOOK)
                         {
                             BackgroundTaskHelper.ShowToast(ResourceHelper.Messages.GetString(NOTEBOOK_TITLE), push.Story.Text, message);
                         }
-                        else if (push.Type == "sendstatus")
+                        else if (push.Type == Constants.PushNotificationTypes.SEND_STATUS)
                         {
                             bool isScheduled = push.Story.Schedule != null;
 
@@ -67,7 +67,7 @@ namespace Veltatec.Business.Tasks
                         }
                     }
                 }
-                else if (push != null && push.Type == "update")
+                else if (push != null && push.Type == Constants.PushNotificationTypes.UPDATE)
                 {
                     UserManager.Get(SettingsManager.User.Info.Id);
                 }

@@ -126,12 +126,12 @@ namespace Veltatec.Business.ViewModel
         _tags.Add(new ValueModel(ResourceHelper.Lookup.GetString(subType.Name)));
 
       // Tags come in a fixed order: type, subtype, then each enabled feature.
-      AddToTags(subType.Text, "Feature_Text");
-      AddToTags(subType.Images, "Feature_Images");
-      AddToTags(subType.Checkin, "Feature_Checkin");
-      AddToTags(subType.ImageUpload, "Feature_UploadImage");
-      AddToTags(subType.FileUpload, "Feature_UploadFile");
-      AddToTags(subType.Browse, "Feature_Browse");
+      AddToTags(subType.Text, Constants.Features.TEXT);
+      AddToTags(subType.Images, Constants.Features.IMAGES);
+      AddToTags(subType.Checkin, Constants.Features.CHECKIN);
+      AddToTags(subType.ImageUpload, Constants.Features.UPLOAD_IMAGE);
+      AddToTags(subType.FileUpload, Constants.Features.UPLOAD_FILE);
+      AddToTags(subType.Browse, Constants.Features.BROWSE);
     }
     #endregion
 

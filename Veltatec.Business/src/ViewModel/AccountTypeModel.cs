@@ -32,16 +32,16 @@ namespace Veltatec.Business.ViewModel
     public string AuthorizationUrl
     {
       get {
-        return Data.Key == "yammer" ? "https://www.yammer.com/dialog/oauth" :
-        Data.Key == "vk" ? "https://oauth.vk.com/authorize" :
-        Data.Key == "xing" ? "https://api.xing.com/v1/authorize" :
-        Data.Key == "facebook" ? "https://www.facebook.com/dialog/oauth" :
-        Data.Key == "twitter" ? "https://api.twitter.com/oauth/authorize" :
-        Data.Key == "tumblr" ? "http://www.tumblr.com/oauth/authorize" :
-        Data.Key == "linkedin" ? "https://www.linkedin.com/uas/oauth2/authorization" :
-        Data.Key == "weibo" ? "https://api.weibo.com/oauth2/authorize" :
-        Data.Key == "foursquare" ? "https://foursquare.com/oauth2/authenticate" :
-        Data.Key == "appnet" ? "https://account.app.net/oauth/authenticate" : null;
+        return Data.Key == Constants.AccountTypes.YAMMER ? Constants.AuthURL.YAMMER :
+        Data.Key == Constants.AccountTypes.VK ? Constants.AuthURL.VK :
+        Data.Key == Constants.AccountTypes.XING ? Constants.AuthURL.XING :
+        Data.Key == Constants.AccountTypes.FACEBOOK ? Constants.AuthURL.FACEBOOK :
+        Data.Key == Constants.AccountTypes.TWITTER ? Constants.AuthURL.TWITTER :
+        Data.Key == Constants.AccountTypes.TUMBLR ? Constants.AuthURL.TUMBLR :
+        Data.Key == Constants.AccountTypes.LINKEDIN ? Constants.AuthURL.LINKEDIN :
+        Data.Key == Constants.AccountTypes.WEIBO ? Constants.AuthURL.WEIBO :
+        Data.Key == Constants.AccountTypes.FOURSQUARE ? Constants.AuthURL.FOURSQUARE :
+        Data.Key == Constants.AccountTypes.APPNET ? Constants.AuthURL.APPNET : null;
       }
     }
 

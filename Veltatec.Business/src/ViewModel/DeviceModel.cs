@@ -52,7 +52,7 @@ namespace Veltatec.Business.ViewModel
     public string AppVersion
     {
       get {
-        return "2.0.3.0";
+        return SettingsManager.VERSION;
       }
     }
     #endregion

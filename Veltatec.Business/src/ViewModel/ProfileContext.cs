@@ -45,7 +45,7 @@ namespace Veltatec.Business.ViewModel
 
                     // An entry with an empty code sits first so the user can leave the country
                     // unset; the rest follow sorted by name.
-                    _countries.Insert(0, new Common.Model.Country { Code = "", Name = ResourceHelper.Lookup.GetString("NotSpecified") });
+                    _countries.Insert(0, new Common.Model.Country { Code = "", Name = ResourceHelper.Lookup.GetString(Common.Model.Constants.NOT_SPECIFIED) });
 
                     DataHelper.GetCountries().OrderBy(c => c.Name).ForEach(c => _countries.Add(c));
                 }

@@ -23,11 +23,11 @@ namespace Veltatec.Business.ViewModel
       // The empty key stands for an unspecified gender and matches the "" that Gender gets when
       // IsMale is null.
       Genders= new List<KeyValue>();
-      Genders.Add(new KeyValue(){ Key= "", Value= ResourceHelper.Lookup.GetString("NotSpecified") });
-      Genders.Add(new KeyValue(){ Key= "Male", Value= ResourceHelper.Lookup.GetString("Male") });
-      Genders.Add(new KeyValue(){ Key= "Female", Value= ResourceHelper.Lookup.GetString("Female") });
+      Genders.Add(new KeyValue(){ Key= "", Value= ResourceHelper.Lookup.GetString(Constants.NOT_SPECIFIED) });
+      Genders.Add(new KeyValue(){ Key= Constants.MALE, Value= ResourceHelper.Lookup.GetString(Constants.MALE) });
+      Genders.Add(new KeyValue(){ Key= Constants.FEMALE, Value= ResourceHelper.Lookup.GetString(Constants.FEMALE) });
 
-      Gender= user.IsMale == null ? "" : (user.IsMale.Value ? "Male" : "Female");
+      Gender= user.IsMale == null ? "" : (user.IsMale.Value ? Constants.MALE : Constants.FEMALE);
     }
 
     public string Name { get; set; }
@@ -50,7 +50,7 @@ namespace Veltatec.Business.ViewModel
           return null;
 
         FirePropertyChanged(nameof(Gender));
-        return Gender == "Male";
+        return Gender == Constants.MALE;
       }
     }
 

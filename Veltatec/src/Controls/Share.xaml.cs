@@ -85,7 +85,7 @@ namespace Veltatec.Controls
             await Common.VeltatecPage.Current.RunTask(() =>
             {
                 status = _context.Publish();
-            }, "Publish");
+            }, VeltatecPage.PUBLISH);
             await status.ShowMessageAsync(true);
 
             // The draft is cleared only after a publish without errors, so a failed attempt keeps

@@ -79,7 +79,7 @@ namespace Veltatec.Controls
 
             // The upload runs inside the page's task runner; the lambda overwrites status with the
             // real result.
-            await VeltatecPage.Current.RunTask(() => status = _context.Upload(), "Upload");
+            await VeltatecPage.Current.RunTask(() => status = _context.Upload(), VeltatecPage.UPLOAD);
 
             await status.ShowMessageAsync(true);
 

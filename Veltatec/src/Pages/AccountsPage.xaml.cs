@@ -49,7 +49,7 @@ namespace Veltatec.Pages
 
             // The lambda captures status so the result set on the task can be read after the
             // await.
-            await RunTask(() => { status = AccountManager.GetAllAccounts(); }, "Loading");
+            await RunTask(() => { status = AccountManager.GetAllAccounts(); }, LOADING);
 
             // A null status means GetAllAccounts returned no status, which is treated as success
             // and replaced with a RefreshCompleted message, so a message is always shown.

@@ -45,7 +45,7 @@ namespace Veltatec.Pages
             await RunTask(() =>
             {
                 status = _context.RefreshAccounts();
-            }, "Loading");
+            }, LOADING);
 
             await status.ShowMessageAsync(false);
         }

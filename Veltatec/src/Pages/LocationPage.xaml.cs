@@ -77,7 +77,7 @@ namespace Veltatec.Pages
             // afterwards.
             OperationStatus status = new OperationStatus(true, Common.Model.Enums.MessageCodes.Story_PublishError, true);
 
-            await this.RunTask(() => status = _context.Publish(), "Publish");
+            await this.RunTask(() => status = _context.Publish(), PUBLISH);
             await status.ShowMessageAsync(true);
 
             if (!status.HasErrors)
@@ -94,7 +94,7 @@ namespace Veltatec.Pages
         /// </summary>
         private async void OnRefresh(object sender, RoutedEventArgs e)
         {
-            await this.RunTask(() => _context.RefreshPlaces(""), "Checkin");
+            await this.RunTask(() => _context.RefreshPlaces(""), LOAD_PLACES);
         }
 
         /// <summary>

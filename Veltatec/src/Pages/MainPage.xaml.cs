@@ -263,10 +263,9 @@ namespace Veltatec.Pages
 
             if (selectedItem != null)
             {
-                // Each list item maps to a page key. "uploadImages", "checkin", "menu" and "share"
-                // must match the case labels in OnRefresh and UpdateAppBar. Any unmatched item,
-                // including the share item, falls through to "share".
-                this._context.SelectedPage = selectedItem == this._menuListItem ? "menu" : selectedItem == this._checkinListItem ? "checkin" : selectedItem == this._imageUploadListItem ? "uploadImages" : "share";
+                // Each list item maps to a MainContext page key, as OnRefresh and UpdateAppBar read
+                // it. Any unmatched item, including the share item, falls through to SHARE.
+                this._context.SelectedPage = selectedItem == this._menuListItem ? MainContext.MENU : selectedItem == this._checkinListItem ? MainContext.CHECKIN : selectedItem == this._imageUploadListItem ? MainContext.UPLOAD_IMAGES : MainContext.SHARE;
 
                 // The list and the pivot hold their sections in the same order.
                 this._contentView.SelectedIndex = this._contentList.SelectedIndex;
@@ -275,9 +274,9 @@ namespace Veltatec.Pages
             }
             else
             {
-                // With no selection the key falls back to "share", but the app bar keeps whatever
+                // With no selection the key falls back to SHARE, but the app bar keeps whatever
                 // buttons it last showed.
-                this._context.SelectedPage = "share";
+                this._context.SelectedPage = MainContext.SHARE;
             }
         }
 
@@ -296,7 +295,7 @@ namespace Veltatec.Pages
             if (status == null)
             {
                 // The empty string is passed as the refresh argument.
-                await this.RunTask(() => { CheckinContext.Current.RefreshPlaces(""); }, "Checkin");
+                await this.RunTask(() => { CheckinContext.Current.RefreshPlaces(""); }, LOAD_PLACES);
 
                 this.Navigate(typeof(Veltatec.Pages.LocationPage), null, true);
             }
@@ -331,13 +330,13 @@ namespace Veltatec.Pages
         {
             switch (this._context.SelectedPage)
             {
-                case "share":
+                case MainContext.SHARE:
                     this._shareControl.Refresh();
                     break;
-                case "uploadImages":
+                case MainContext.UPLOAD_IMAGES:
                     this._imageUploadControl.Refresh();
                     break;
-                case "checkin":
+                case MainContext.CHECKIN:
                     this._checkinControl.Refresh();
                     break;
             }
@@ -350,26 +349,26 @@ namespace Veltatec.Pages
 
             switch (this._context.SelectedPage)
             {
-                case "share":
+                case MainContext.SHARE:
                     this._commandBar.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     this._scheduleAppBarButton.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     this._imagesAppBarButton.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     this._postAppBarButton.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     break;
-                case "uploadImages":
+                case MainContext.UPLOAD_IMAGES:
                     this._commandBar.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     this._scheduleAppBarButton.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     this._imagesAppBarButton.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     this._uploadAppBarButton.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     break;
-                case "checkin":
+                case MainContext.CHECKIN:
                     this._commandBar.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     this._checkinAppBarButton.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     this._imagesAppBarButton.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     break;
                 // The menu section hides the whole command bar, including the secondary "refresh"
                 // command.
-                case "menu":
+                case MainContext.MENU:
                     this._commandBar.Visibility = Windows.UI.Xaml.Visibility.Collapsed;
                     break;
             }
@@ -397,9 +396,9 @@ namespace Veltatec.Pages
 
         async void CheckVersion()
         {
-            if (SettingsManager.General.Version != "2.0.3.0")
+            if (SettingsManager.General.Version != SettingsManager.VERSION)
             {
-                SettingsManager.General.Version = "2.0.3.0";
+                SettingsManager.General.Version = SettingsManager.VERSION;
 
                 SettingsManager.SaveGeneralSettings(allowNullValues: false);
             }
@@ -433,7 +432,6 @@ namespace Veltatec.Pages
 
         void ShowRating(IUICommand command)
         {
-            var storeId = "00000000-0000-0000-0000-000000000000";
             var query = "ms-windows-store:reviewapp?appid={0}";
 
             // The rated flag is saved before the store opens, so the prompt never returns even if
@@ -441,7 +439,7 @@ namespace Veltatec.Pages
             SettingsManager.General.IsRated = true;
             SettingsManager.SaveGeneralSettings(allowNullValues: false);
 
-            Launcher.LaunchUriAsync(new Uri(String.Format(query, storeId)));
+            Launcher.LaunchUriAsync(new Uri(String.Format(query, SettingsManager.STORE_APP_ID)));
         }
 
         #endregion

@@ -28,7 +28,7 @@ namespace Veltatec.Pages
             {
                 status = _context.RefreshAccounts();
             }
-            , "Loading" );
+            , LOADING );
             // The outcome is reported after every refresh, whether it succeeded or failed.
             await status.ShowMessageAsync( false );
         }

@@ -44,7 +44,7 @@ namespace Veltatec.Pages
                                                                      this._context.User.Email, 
                                                                      this._context.User.Country,
                                                                      this._context.User.Phone,
-                                                                     this._context.User.IsMale), "Save");
+                                                                     this._context.User.IsMale), SAVE);
                 await action.ShowMessageAsync(true);
             }
             else
@@ -54,7 +54,7 @@ namespace Veltatec.Pages
         private async void OnRefresh(object sender, RoutedEventArgs e)
         {
             OperationStatus status = null;
-            await this.RunTask(() => status = UserManager.Get(SettingsManager.User.Info.Id), "Loading");
+            await this.RunTask(() => status = UserManager.Get(SettingsManager.User.Info.Id), LOADING);
                 
             // A new ProfileContext is built only when the load succeeds. It is set as both
             // DataContext and _context so that bindings and later saves use the same reloaded

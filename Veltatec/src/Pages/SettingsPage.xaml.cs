@@ -40,7 +40,7 @@ namespace Veltatec.Pages
                 OperationStatus status = null;
                 // Save runs inside RunTask, and the status is read only after it completes; a null
                 // status skips the message.
-                await RunTask(() => { status = _settingsContext.Save(); }, "Save");
+                await RunTask(() => { status = _settingsContext.Save(); }, SAVE);
 
                 if (status != null)
                     await status.ShowMessageAsync();

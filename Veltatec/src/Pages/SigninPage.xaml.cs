@@ -35,7 +35,7 @@ namespace Veltatec.Pages
             else
             {
                 OperationStatus signinStatus = null;
-                await RunTask(() => { signinStatus = UserManager.SignIn(_startContext.Email, _startContext.Password); }, "Signin");
+                await RunTask(() => { signinStatus = UserManager.SignIn(_startContext.Email, _startContext.Password); }, SIGNIN);
                 // A null result from SignIn is treated as a general error so the user still sees a
                 // message.
                 HandleOperation(signinStatus ?? new OperationStatus(true, MessageCodes.UnknownError, true));

@@ -62,7 +62,7 @@ namespace Veltatec.Pages
             await RunTask(() =>
             {
                 signupStatus = UserManager.Signup(_context.Name, _context.Email, _context.Password);
-            }, "Signup");
+            }, SIGNUP);
 
             HandleOperation(signupStatus);
         }

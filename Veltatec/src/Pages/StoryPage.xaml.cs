@@ -18,6 +18,7 @@ using Veltatec.Business;
 using Veltatec.Business.Helpers;
 using Veltatec.Business.ViewModel;
 using Veltatec.Common;
+using Veltatec.Common.Model.Enums;
 
 using Telerik.UI.Xaml.Controls.Data;
 
@@ -46,7 +47,7 @@ namespace Veltatec.Pages
             {
                 // The user is told the post is missing before leaving. The page goes back when
                 // possible and otherwise exits, because there is no page to return to.
-                await MessageHelper.Show(ResourceHelper.Messages.GetString("309"));
+                await MessageHelper.Show(ResourceHelper.Messages.GetString(((int)MessageCodes.Story_NotFound).ToString()));
                 if (NavigationHelper.CanGoBack())
                 {
                     NavigationHelper.GoBack();
@@ -77,7 +78,7 @@ namespace Veltatec.Pages
             await this.RunTask(() =>
             {
                 status = _model.RefreshStatus();
-            }, "Loading");
+            }, LOADING);
 
             await status.ShowMessageAsync(false);
         }

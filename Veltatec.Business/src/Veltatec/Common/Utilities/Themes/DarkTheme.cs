@@ -11,11 +11,11 @@ namespace Veltatec.Common.Utilities.Themes
         /// </summary>
         public DarkTheme() : base()
         {
-            this["Text"] = (Business.ColorInfo)Color.FromArgb(255, 250, 250, 250);
-            this["AltText"] = (Business.ColorInfo)Color.FromArgb(255, 200, 200, 200);
-            this["Back"] = (Business.ColorInfo)Color.FromArgb(255, 20, 20, 20);
-            this["AltBack"] = (Business.ColorInfo)Color.FromArgb(255, 60, 60, 60);
-            this["SpecialBack"] = (Business.ColorInfo)Color.FromArgb(255, 0, 0, 0);
+            this[ThemeOptions.TEXT] = Color.FromArgb(255, 250, 250, 250);
+            this[ThemeOptions.ALT_TEXT] = Color.FromArgb(255, 200, 200, 200);
+            this[ThemeOptions.BACK] = Color.FromArgb(255, 20, 20, 20);
+            this[ThemeOptions.ALT_BACK] = Color.FromArgb(255, 60, 60, 60);
+            this[ThemeOptions.SPECIAL_BACK] = Color.FromArgb(255, 0, 0, 0);
             ElementTheme = ElementTheme.Dark;
             ApplicationTheme = ApplicationTheme.Dark;
         }
@@ -26,8 +26,8 @@ namespace Veltatec.Common.Utilities.Themes
         /// </summary>
         public DarkTheme(Color highlight, Color highlightText) : this()
         {
-            this["Highlight"] = (Business.ColorInfo)highlight;
-            this["HighlightText"] = (Business.ColorInfo)highlightText;
+            this[ThemeOptions.HIGHLIGHT] = highlight;
+            this[ThemeOptions.HIGHLIGHT_TEXT] = highlightText;
         }
     }
 }

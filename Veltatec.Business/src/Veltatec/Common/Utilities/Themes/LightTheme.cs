@@ -11,11 +11,11 @@ namespace Veltatec.Common.Utilities.Themes
         /// </summary>
         public LightTheme() : base()
         {
-            this["Text"] = (Business.ColorInfo)Color.FromArgb(255, 20, 20, 20);
-            this["AltText"] = (Business.ColorInfo)Color.FromArgb(255, 160, 160, 160);
-            this["Back"] = (Business.ColorInfo)Color.FromArgb(255, 240, 240, 240);
-            this["AltBack"] = (Business.ColorInfo)Color.FromArgb(255, 225, 225, 225);
-            this["SpecialBack"] = (Business.ColorInfo)Color.FromArgb(255, 255, 255, 255);
+            this[ThemeOptions.TEXT] = Color.FromArgb(255, 20, 20, 20);
+            this[ThemeOptions.ALT_TEXT] = Color.FromArgb(255, 160, 160, 160);
+            this[ThemeOptions.BACK] = Color.FromArgb(255, 240, 240, 240);
+            this[ThemeOptions.ALT_BACK] = Color.FromArgb(255, 225, 225, 225);
+            this[ThemeOptions.SPECIAL_BACK] = Color.FromArgb(255, 255, 255, 255);
             ElementTheme = ElementTheme.Light;
             ApplicationTheme = ApplicationTheme.Light;
         }
@@ -26,8 +26,8 @@ namespace Veltatec.Common.Utilities.Themes
         /// </summary>
         public LightTheme(Color highlight, Color highlightText) : this()
         {
-            this["Highlight"] = (Business.ColorInfo)highlight;
-            this["HighlightText"] = (Business.ColorInfo)highlightText;
+            this[ThemeOptions.HIGHLIGHT] = highlight;
+            this[ThemeOptions.HIGHLIGHT_TEXT] = highlightText;
         }
     }
 }

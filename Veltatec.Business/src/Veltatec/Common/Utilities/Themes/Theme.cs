@@ -27,16 +27,15 @@ namespace Veltatec.Common.Utilities.Themes
         }
 
         /// <summary>
-        /// Each brush reads a colour by key, and the keys must match the strings ThemeOptions
-        /// declares.
+        /// Each brush reads a colour by its ThemeOptions key.
         /// </summary>
-        public Windows.UI.Xaml.Media.SolidColorBrush Back { get { return this["Back"]; } }
-        public Windows.UI.Xaml.Media.SolidColorBrush AltBack { get { return this["AltBack"]; } }
-        public Windows.UI.Xaml.Media.SolidColorBrush Text { get { return this["Text"]; } }
-        public Windows.UI.Xaml.Media.SolidColorBrush AltText { get { return this["AltText"]; } }
-        public Windows.UI.Xaml.Media.SolidColorBrush Highlight { get { return this["Highlight"]; } }
-        public Windows.UI.Xaml.Media.SolidColorBrush HighlightText { get { return this["HighlightText"]; } }
-        public Windows.UI.Xaml.Media.SolidColorBrush SpecialBack { get { return this["SpecialBack"]; } }
+        public Windows.UI.Xaml.Media.SolidColorBrush Back { get { return this[ThemeOptions.BACK]; } }
+        public Windows.UI.Xaml.Media.SolidColorBrush AltBack { get { return this[ThemeOptions.ALT_BACK]; } }
+        public Windows.UI.Xaml.Media.SolidColorBrush Text { get { return this[ThemeOptions.TEXT]; } }
+        public Windows.UI.Xaml.Media.SolidColorBrush AltText { get { return this[ThemeOptions.ALT_TEXT]; } }
+        public Windows.UI.Xaml.Media.SolidColorBrush Highlight { get { return this[ThemeOptions.HIGHLIGHT]; } }
+        public Windows.UI.Xaml.Media.SolidColorBrush HighlightText { get { return this[ThemeOptions.HIGHLIGHT_TEXT]; } }
+        public Windows.UI.Xaml.Media.SolidColorBrush SpecialBack { get { return this[ThemeOptions.SPECIAL_BACK]; } }
 
         public ElementTheme ElementTheme { get; set; }
         public ApplicationTheme ApplicationTheme { get; set; }
