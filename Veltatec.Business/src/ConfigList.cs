@@ -17,7 +17,7 @@ namespace Veltatec.Business
             Current = new ConfigList();
         }
 
-        private const string _FILE_Name = "settings.veltatec2";
+        private const string _FILE_NAME = "settings.veltatec2";
 
         private List<ConfigItem> _entries;
 
@@ -85,7 +85,7 @@ namespace Veltatec.Business
 
             // Blocks on the create call and on the write, so the content is on disk when Save
             // returns.
-            var file = Windows.Storage.ApplicationData.Current.LocalFolder.CreateFileAsync(_FILE_Name, CreationCollisionOption.ReplaceExisting).AsTask().Result;
+            var file = Windows.Storage.ApplicationData.Current.LocalFolder.CreateFileAsync(_FILE_NAME, CreationCollisionOption.ReplaceExisting).AsTask().Result;
             Windows.Storage.FileIO.WriteTextAsync(file, content, Windows.Storage.Streams.UnicodeEncoding.Utf8).AsTask().Wait();
         }
 
@@ -93,7 +93,7 @@ namespace Veltatec.Business
         {
             try
             {
-                var file = Windows.Storage.ApplicationData.Current.LocalFolder.GetFileAsync(_FILE_Name).AsTask().Result;
+                var file = Windows.Storage.ApplicationData.Current.LocalFolder.GetFileAsync(_FILE_NAME).AsTask().Result;
                 var content = Windows.Storage.FileIO.ReadTextAsync(file, Windows.Storage.Streams.UnicodeEncoding.Utf8).AsTask().Result;
                 // Content that deserialises to null ends up as an empty store in the constructor.
                 _entries = JsonConvert.DeserializeObject<List<ConfigItem>>(content);
@@ -116,7 +116,7 @@ namespace Veltatec.Business
             // The stored JSON string is parsed into T; a missing or null entry gives default(T).
             var result = this[key];
             if (result != null)
-                return JsonConvert.DeserializeObject<T>(this[key] as string);
+                return JsonConvert.DeserializeObject<T>(result as string);
             else
                 return default(T);
         }

@@ -51,8 +51,8 @@ namespace Veltatec.Business
             {
                 // Copied to a local so a handler removed between the null check and the deferred
                 // UI-thread call is still invoked safely.
-                var _propertyChanged = PropertyChanged;
-                if (_propertyChanged != null)
+                var propertyChanged = PropertyChanged;
+                if (propertyChanged != null)
                 {
                     // Events are raised on the UI thread because XAML bindings listen to them.
                     Execution.RunInUIThread(() =>
@@ -63,7 +63,7 @@ namespace Veltatec.Business
                             // notification of the remaining names.
                             try
                             {
-                                _propertyChanged(this, new PropertyChangedEventArgs(name));
+                                propertyChanged(this, new PropertyChangedEventArgs(name));
                             }
                             catch(Exception e)
                             {

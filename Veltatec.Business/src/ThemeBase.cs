@@ -75,12 +75,9 @@ namespace Veltatec.Business
                         prefix = String.Format("{0}.", prefix);
                     }
 
-                    if (PropertyChanged != null)
+                    foreach (var color in Colors)
                     {
-                        foreach (var color in Colors)
-                        {
-                            PropertyChanged(this, new PropertyChangedEventArgs(String.Format("{0}{1}", prefix, color.Name)));
-                        }
+                        PropertyChanged(this, new PropertyChangedEventArgs(String.Format("{0}{1}", prefix, color.Name)));
                     }
                 }
             }

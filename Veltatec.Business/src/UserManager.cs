@@ -188,8 +188,8 @@ namespace Veltatec.Business
             var request = new SignoutRequest(SettingsManager.GetDeviceLog);
             // Fire and forget: the result and any exception are dropped, and sign-out goes ahead
             // locally either way.
-            Task doo = new Task(() => APIHelper.Post<SignoutRequest, SignoutResponse>("https://api.storyshare.example/users/signout", request, true, userToken)); 
-            doo.Start();
+            Task signoutTask = new Task(() => APIHelper.Post<SignoutRequest, SignoutResponse>("https://api.storyshare.example/users/signout", request, true, userToken)); 
+            signoutTask.Start();
         }
 
     }

@@ -77,26 +77,26 @@ namespace Veltatec.Business.Helpers
 
         public static void ShowToast(string title, string content, string launchArgs)
         {
-            ToastNotifier updateManager = ToastNotificationManager.CreateToastNotifier();
+            ToastNotifier notifier = ToastNotificationManager.CreateToastNotifier();
 
             // ToastText02 has two text nodes: index 0 holds the title, index 1 the body.
             var template = ToastNotificationManager.GetTemplateContent(ToastTemplateType.ToastText02);
-            XmlNodeList modelStrings = template.GetElementsByTagName("text");
-            modelStrings[0].AppendChild(template.CreateTextNode(title));
-            modelStrings[1].AppendChild(template.CreateTextNode(content));
+            XmlNodeList textNodes = template.GetElementsByTagName("text");
+            textNodes[0].AppendChild(template.CreateTextNode(title));
+            textNodes[1].AppendChild(template.CreateTextNode(content));
 
             // The launch attribute is passed back to the app when the toast is activated; it is
             // omitted when empty.
             if (!string.IsNullOrEmpty(launchArgs))
             {
-                var modelToast = template.SelectSingleNode("/toast") as XmlElement;
-                if (modelToast != null)
+                var toast = template.SelectSingleNode("/toast") as XmlElement;
+                if (toast != null)
                 {
-                    modelToast.SetAttribute("launch", launchArgs);
+                    toast.SetAttribute("launch", launchArgs);
                 }
             }
 
-            updateManager.Show(new ToastNotification(template));
+            notifier.Show(new ToastNotification(template));
         }
     }
 }

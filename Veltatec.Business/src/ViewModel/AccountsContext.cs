@@ -5,7 +5,7 @@ namespace Veltatec.Business.ViewModel
 {
     public class AccountsContext : DefaultContext
     {
-        #region PROPERITES
+        #region PROPERTIES
         /// <summary>
         /// Reads the shared account list on each access, so nothing is copied here.
         /// </summary>

@@ -104,21 +104,21 @@ namespace Veltatec.Business.ViewModel
             }
 
             Places = new ObservableCollection<PlaceModel>();
-            IEnumerable<PlaceModel> people;
+            IEnumerable<PlaceModel> matchingPlaces;
 
             // Matching is case-insensitive and finds the text anywhere in the place name; empty
             // text keeps every place.
             if (!string.IsNullOrEmpty(text))
             {
-                people = AllPlaces.Where(p => p.Data.Name.ToLower().Contains(text.ToLower()));
+                matchingPlaces = AllPlaces.Where(p => p.Data.Name.ToLower().Contains(text.ToLower()));
             }
             else
             {
-                people = AllPlaces;
+                matchingPlaces = AllPlaces;
             }
 
             // sort places by distance
-            foreach (PlaceModel place in people.OrderBy(p => p.Data.Distance))
+            foreach (PlaceModel place in matchingPlaces.OrderBy(p => p.Data.Distance))
             {
                 Places.Add(place);
             }

@@ -6,7 +6,7 @@ namespace Veltatec.Business.ViewModel
 {
     public abstract class DefaultHistoryContext : DefaultContext
     {
-        #region PROPERITES
+        #region PROPERTIES
         public bool HasStories { get { return Stories != null && Stories.Any(); } }
 
         #endregion

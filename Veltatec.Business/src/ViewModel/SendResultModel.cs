@@ -41,9 +41,9 @@ namespace Veltatec.Business.ViewModel
       get {
         // InProgress shows the progress image, Queued and Sent show success, Failed and Error show
         // failure, and any other status shows the alert image.
-        var image= (int)Data.Status == (int)MessageCodes.Story_InProgress ? _IN_PROGRESS :
-                      (int)Data.Status == (int)MessageCodes.Story_Queued || Data.Status == MessageCodes.Story_Success ? _SUCCESS :
-                      (int)Data.Status == (int)MessageCodes.Story_Failed || Data.Status == MessageCodes.Story_PublishError ? _FAILED : _ALERT;
+        var image= Data.Status == MessageCodes.Story_InProgress ? _IN_PROGRESS :
+                      Data.Status == MessageCodes.Story_Queued || Data.Status == MessageCodes.Story_Success ? _SUCCESS :
+                      Data.Status == MessageCodes.Story_Failed || Data.Status == MessageCodes.Story_PublishError ? _FAILED : _ALERT;
 
         return new Uri(String.Format("ms-appx:///Images/{0}.png", image), UriKind.RelativeOrAbsolute);
       }

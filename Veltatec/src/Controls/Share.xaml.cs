@@ -40,10 +40,10 @@ namespace Veltatec.Controls
 
         private void OnImageRemoved(object sender, Windows.UI.Xaml.Input.TappedRoutedEventArgs e)
         {
-            var button = sender as Border;
-            if (button != null)
+            var border = sender as Border;
+            if (border != null)
             {
-                var image = button.DataContext as ImageModel;
+                var image = border.DataContext as ImageModel;
                 ImagesHelper.RemoveImage(image);
             }
         }
@@ -91,7 +91,7 @@ namespace Veltatec.Controls
             // The draft is cleared only after a publish without errors, so a failed attempt keeps
             // the text and images for a retry.
             if (!status.HasErrors)
-                ((DefaultShareContext)_context).Clear();
+                _context.Clear();
 
             // The share operation is reported only for a share-target launch, and only with a
             // valid status; it must be reported after the message is shown.

@@ -20,7 +20,7 @@ namespace Veltatec.Pages
         private AccountsContext _context;
         #endregion
 
-        #region Constractor
+        #region Constructor
         public AccountsPage()
         {
             this.InitializeComponent();

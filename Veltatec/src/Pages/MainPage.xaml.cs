@@ -133,11 +133,11 @@ namespace Veltatec.Pages
         {
             // A positive count makes the message show the subscription image limit together with
             // that count.
-            var numImages = ImagesHelper.UpdateImages(args.Files);
+            var numberExceeded = ImagesHelper.UpdateImages(args.Files);
 
-            if (numImages > 0)
+            if (numberExceeded > 0)
             {
-                await MessageHelper.Show(String.Format(ResourceHelper.Messages.GetString("Images_More"), SettingsManager.User.Subscription.NumberOfImages,numImages));
+                await MessageHelper.Show(String.Format(ResourceHelper.Messages.GetString("Images_More"), SettingsManager.User.Subscription.NumberOfImages, numberExceeded));
             }
         }
 
@@ -170,12 +170,12 @@ namespace Veltatec.Pages
         
         private void OnImageRemoved(object sender, TappedRoutedEventArgs e)
         {
-            var image = sender as Border;
+            var border = sender as Border;
 
-            if (image != null)
+            if (border != null)
             {
                 // The removed item is the one bound to the tapped border's DataContext.
-                var imageData = image.DataContext as ImageModel;
+                var imageData = border.DataContext as ImageModel;
 
                 ImagesHelper.RemoveImage(imageData);
             }

@@ -37,15 +37,15 @@ namespace Veltatec.Pages
             var status = this._context.Validate();
             if (!status.HasErrors)
             {
-                OperationStatus action = null;
-                // action is assigned inside the delegate and read only after RunTask has been
+                OperationStatus saveStatus = null;
+                // saveStatus is assigned inside the delegate and read only after RunTask has been
                 // awaited, so it holds the result of UserManager.Update.
-                await this.RunTask(() => action = UserManager.Update(this._context.User.Name, 
+                await this.RunTask(() => saveStatus = UserManager.Update(this._context.User.Name, 
                                                                      this._context.User.Email, 
                                                                      this._context.User.Country,
                                                                      this._context.User.Phone,
                                                                      this._context.User.IsMale), SAVE);
-                await action.ShowMessageAsync(true);
+                await saveStatus.ShowMessageAsync(true);
             }
             else
                 await MessageHelper.Show(status.Message);

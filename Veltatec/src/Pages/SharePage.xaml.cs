@@ -29,8 +29,7 @@ namespace Veltatec.Pages
         {
             this.InitializeComponent();
 
-            var context = new MainContext();
-            InitializeModel(context, false);
+            InitializeModel(new MainContext(), false);
         }
         #endregion
 
@@ -90,9 +89,8 @@ namespace Veltatec.Pages
         {
             // The result is treated as the number of picked images beyond the subscription limit.
             // A positive count shows the limit and that excess.
-            var imagesAttached = ImagesHelper.UpdateImages(args.Files);
-            int numberExceeded;
-            if ((numberExceeded = imagesAttached) > 0)
+            var numberExceeded = ImagesHelper.UpdateImages(args.Files);
+            if (numberExceeded > 0)
             {
                 await MessageHelper.Show(string.Format(ResourceHelper.Messages.GetString("Images_More"),
                     SettingsManager.User.Subscription.NumberOfImages, numberExceeded));
