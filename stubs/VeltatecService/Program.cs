@@ -1,7 +1,7 @@
-// A small working replacement of the Veltatec service, on 127.0.0.1: the API routes that 001's
-// APIHelper posts to, and the web pages that AccountManager.Connect drives. Posting onward to the
-// social networks is not rebuilt: each account's result is marked sent, or queued while its
-// schedule lies ahead.
+// A small working replacement of the Veltatec service, on 127.0.0.1: the API routes that
+// Veltatec.Business's APIHelper posts to, and the web pages that AccountManager.Connect drives.
+// Posting onward to the social networks is not rebuilt: each account's result is marked sent, or
+// queued while its schedule lies ahead.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,6 @@
-// Stand-in for the Windows.UI types that 001 calls: the message dialog and toasts write to
-// standard output (the stand-in's screen), the dispatcher runs actions on the calling thread, and
-// the XAML types are plain values. Not the Windows Runtime.
+// Stand-in for the Windows.UI types that Veltatec.Business calls: the message dialog and toasts
+// write to standard output (the stand-in's screen), the dispatcher runs actions on the calling
+// thread, and the XAML types are plain values. Not the Windows Runtime.
 using System;
 using Windows.Foundation;
 using Windows.UI.Core;

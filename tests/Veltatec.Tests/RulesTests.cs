@@ -14,7 +14,7 @@ using Xunit;
 namespace Veltatec.Tests
 {
     /// <summary>
-    /// The rules that the jobs rest on, through 001–003's own code.
+    /// The rules that the pages rest on, through the business, helper and model code itself.
     /// </summary>
     public class RulesTests
     {

@@ -20,7 +20,8 @@ using Xunit;
 namespace Veltatec.Tests
 {
     /// <summary>
-    /// One test a job, through 001 as the pages call it, against the replacement service.
+    /// One test for each thing the pages do, through Veltatec.Business as they call it, against
+    /// the replacement service.
     /// </summary>
     public class ServiceJobsTests
     {
